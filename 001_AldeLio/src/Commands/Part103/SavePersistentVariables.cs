@@ -1,0 +1,99 @@
+using AldeLio.Network;
+using AldeLio.Properties;
+using AldeLio.Terminal;
+using System;
+using BKDCCOMLib;
+
+namespace AldeLio.Commands.Part103
+{
+	/// <summary>
+	/// The SAVE PERSISTENT VARIABLES   command transfers the value(s) of a Memory Banks   controlling DALI input device program into flash memory.
+	/// SAVE PERSISTENT VARIABLES used in SEQUENCE 36
+	/// </summary>
+	/// <seealso cref="AldeLio.Commands.DALICommand" />
+	/// <seealso cref="AldeLio.Network.IDeviceAddress" />
+	/// // ===========================================================================
+	/// // DALI Control Gear Part103
+	/// // SAVE PERSISTENT VARIABLES 
+	/// // OpcodeBytes : 0x21– 33d
+	/// // https://www.digital-electronics-for-you.com/dali-emergency-messages.html
+	/// //
+	/// // Source:
+	/// // http://onlinedocs.microchip.com/pr/en/ApplicationNotes/00001857A/ CHM/ka-dali-basic-00001857A.htm
+	/// //
+	/// // Parameters: Address Type (choose POSTBOX button when executing)
+	/// //             For different addresses you will get responses from only those addresses.
+	/// //             For broadcast Address Type, you will get responses only from physical selection mode.
+	/// //
+	/// // Execute(CONNECT Button Will Execute)
+	///  //NOT USED the POSTBOX metod on the KL6821 device
+	/// //used this for straight away DALi interface KL6811
+	/// // ===========================================================================
+	internal class SavePersistentVariables : DALICommand, IDeviceAddress
+	{
+		/// <summary>
+		/// A 24-bit frame with instance byte 0xFE targets the device itself. The frame is sent
+		/// twice, since RepeatCommand is true, and no answer is awaited.
+		/// </summary>
+		internal SavePersistentVariables(TerminalInfo terminalInfo, BkDevice deviceCommunicationInterface) : base(terminalInfo, deviceCommunicationInterface)
+		{
+			DataFrameType = DALIDataFrameType.DALI24Bit;
+			InstanceByte = 0xFE;
+			OpcodeByte = 0x21;
+			RepeatCommand = true;
+			WaitingForResponse = false;
+			Address = 0;
+			AddressType = DALIAddressType.Short;
+		}
+
+		public byte Address
+		{
+			get;
+			set;
+		}
+
+		public DALIAddressType AddressType
+		{
+			get;
+			set;
+		}
+
+		public override void Execute()
+		{
+			// Short address 5 gives 5<<1 = 10, then 10|1 = 0x0B. Bit 7 is masked off, so addresses
+			// above 63 wrap.
+			switch (AddressType)
+			{
+				case DALIAddressType.Short:
+					AddressByte = (byte)(Address << 1);
+					AddressByte &= 127;
+					AddressByte |= 0x01;
+					break;
+
+				// This class masks with 191, which also keeps bit 5. Group 3 gives 6&191 = 6, then
+				// 6|0x81 = 0x87.
+				case DALIAddressType.Group:
+					AddressByte = (byte)(Address << 1);
+					AddressByte &= 191;
+					AddressByte |= 0x81;
+					break;
+
+				case DALIAddressType.Broadcast:
+					AddressByte = 0xFF;
+					break;
+
+				case DALIAddressType.BroadcastUnaddr:
+					AddressByte = 0xFD;
+					break;
+
+				default:
+					throw new ArgumentException(Resources.InvalidParameter, "AddressType");
+			}
+
+			// No reply is read, so success is not confirmed by the device.
+			base.Execute();
+
+			OnCommandExecuted(new CommandExecutedEventArgs(AddressType, Address));
+		}
+	}
+}

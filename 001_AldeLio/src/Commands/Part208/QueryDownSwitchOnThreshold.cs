@@ -1,0 +1,99 @@
+namespace AldeLio.Commands.Part208
+{
+	using System;
+	using AldeLio.Commands.Part102;
+	using AldeLio.Commands.Part255;
+	using AldeLio.Devices;
+	using AldeLio.Terminal;
+
+	/// <summary>
+	/// Query 0xF4 under device type 7, sent once and waiting for a reply.
+	/// </summary>
+	class QueryDownSwitchOnThreshold : DALICommand, IDeviceAddress
+    {
+		EnableDeviceType EnableDeviceType;
+
+		internal QueryDownSwitchOnThreshold(TerminalInfo terminalInfo, BKDCCOMLib.BkDevice deviceCommunicationInterface) :
+			base(terminalInfo, deviceCommunicationInterface)
+		{
+			DataFrameType = DALIDataFrameType.DALI16Bit;
+			OpcodeByte = (byte)0xF4;
+			RepeatCommand = false;
+			WaitingForResponse = true;
+
+			Address = default(byte);
+			AddressType = DALIAddressType.Short;
+
+			EnableDeviceType = new EnableDeviceType(terminalInfo, deviceCommunicationInterface);
+		}
+
+		public byte Address
+		{
+			get;
+			set;
+		}
+
+		public DALIAddressType AddressType
+		{
+			get;
+			set;
+		}
+
+		internal byte DownSwitchOnThreshold
+		{
+			get;
+			set;
+		}
+
+		public override void Execute()
+        {
+			switch(AddressType)
+            {
+				case DALIAddressType.Short:
+					{
+						// Short address 0AAAAAA1. Address 20 gives 0x29.
+						AddressByte = (byte)(Address << 1);
+						AddressByte &= 0x7F;
+						AddressByte |= 0x01;
+
+						break;
+					}
+				case DALIAddressType.Group:
+					{
+						// Group address 100GGGG1. Group 11 gives 0x97.
+						AddressByte = (byte)(Address << 1);
+						AddressByte &= 0x9F;
+						AddressByte |= 0x81;
+
+						break;
+					}
+				case DALIAddressType.Broadcast:
+					{
+						AddressByte = 0xFF;
+
+						break;
+					}
+				case DALIAddressType.BroadcastUnaddr:
+					{
+						AddressByte = 0xFD;
+
+						break;
+					}
+				default:
+					{
+						throw new ArgumentException(Properties.Resources.InvalidParameter, "AddressType");
+					}
+            }
+
+			EnableDeviceType.DeviceType = 7;
+			EnableDeviceType.Execute();
+
+			base.Execute();
+
+			// The reply is read after the exchange and stored in DownSwitchOnThreshold.
+			DownSwitchOnThreshold = SlaveResponse.ResponseData;
+
+			OnCommandExecuted(new CommandExecutedEventArgs(AddressType, Address, null));
+		}
+	}
+}

@@ -1,0 +1,159 @@
+using BKDCCOMLib;
+using AldeLio.Terminal;
+using System;
+using AldeLio.Properties;
+
+namespace AldeLio.Commands.Part301
+{
+  /// <summary>
+  /// Defines the public interface to the SetRepeatTimer command
+  /// </summary>
+  internal class SetRepeatTimer : DALICommand, IDeviceAddress, IInstanceAddress
+  {
+    #region Fields
+    /// <summary>
+    /// The command that loads the value into DTR0 before the timer is set
+    /// </summary>
+    private Commands.Part103.SetDTR0 SetDTR0;
+    #endregion
+    #region Constructor 
+    /// <summary>
+    /// Constructor of the SetRepeatTimer class. 
+    /// </summary>
+    /// <param name="terminalInfo">an information class with all terminal data, which is global in the CALRIZATerm project</param>
+    /// <param name="deviceCommunicationInterface">the serial interface</param>
+    internal SetRepeatTimer(TerminalInfo terminalInfo, BkDevice deviceCommunicationInterface)
+      : base(terminalInfo, deviceCommunicationInterface)
+    {
+      // Set commands are repeated and expect no reply. The new value is not carried in this frame;
+      // it goes through DTR0.
+      DataFrameType = DALIDataFrameType.DALI24Bit;
+      OpcodeByte = 0x02;
+      RepeatCommand = true;
+      WaitingForResponse = false;
+      Address = 0x00;
+      AddressType = DALIAddressType.Short;
+      InstanceAddress = 0x00;
+      InstanceAddressType = DALIInstanceAddressType.Number;
+      // The default is 8 steps, which at 20 ms per step is 160 ms.
+      Repeat = 0x08;
+      SetDTR0 = new Commands.Part103.SetDTR0(terminalInfo, deviceCommunicationInterface);
+    }
+    #endregion
+    #region Properties
+    /// <summary>
+    /// The address attached to the command (without the address byte)
+    /// </summary>
+    /// <value>the address attached to the command (without the address byte)</value>
+    public byte Address { get; set; }
+    /// <summary>
+    /// The address type attached to the command, a member of the DALIAddressType enumeration
+    /// </summary>
+    /// <value>the address type attached to the command, a member of the DALIAddressType enumeration</value>
+    public DALIAddressType AddressType { get; set; }
+    /// <summary>
+    /// The instance address attached to the command
+    /// </summary>
+    /// <value>the instance address attached to the command</value>
+    public byte InstanceAddress { get; set; }
+    /// <summary>
+    /// The instance address type attached to the command, a member of the DALIInstanceAddressType enumeration
+    /// </summary>
+    /// <value>the instance address type attached to the command, a member of the DALIInstanceAddressType enumeration</value>
+    public DALIInstanceAddressType InstanceAddressType { get; set; }
+    /// <summary>
+    /// Repeat in 20ms steps
+    /// </summary>
+    /// <value>Repeat in 20ms steps</value>
+    internal byte Repeat { get; set; }
+    #endregion
+    #region Execute
+    /// <summary>
+    /// Executes the defined command on the serial interface
+    /// </summary>
+    public override void Execute()
+    {
+      // Both switches finish before either Execute call, so an unknown address type or instance
+      // type throws before DTR0 or the opcode is sent.
+      switch (AddressType)
+      {
+        case DALIAddressType.Short:
+          // Short form: shift left, clear bit 7, set bit 0. Address 5 gives 0x0B. Only the low six
+          // bits survive, so 64 gives the same byte as 0.
+          AddressByte = (byte)(Address << 1);
+          AddressByte &= 0x7F;
+          AddressByte |= 0x01;
+          break;
+        case DALIAddressType.Group:
+          // Group form: clear bit 6, set bits 7 and 0. Address 3 gives 0x87.
+          AddressByte = (byte)(Address << 1);
+          AddressByte &= 0xBF;
+          AddressByte |= 0x81;
+          break;
+        case DALIAddressType.Broadcast:
+          // Broadcast forms use a fixed byte and ignore Address.
+          AddressByte = 0xFF;
+          break;
+        case DALIAddressType.BroadcastUnaddr:
+          AddressByte = 0xFD;
+          break;
+        default:
+          throw new ArgumentException(Resources.InvalidParameter, "AddressType");
+      }
+
+      switch (InstanceAddressType)
+      {
+        case DALIInstanceAddressType.Number:
+          // Only the low five bits of InstanceAddress are kept, so 33 selects the same instance as
+          // 1. The cases below OR in their type bits; Group with 3 gives 0x83.
+          InstanceByte = (byte)(InstanceAddress & 0x1F);
+          break;
+        case DALIInstanceAddressType.Group:
+          InstanceByte = (byte)(InstanceAddress & 0x1F);
+          InstanceByte |= 0x80;
+          break;
+        case DALIInstanceAddressType.Type:
+          InstanceByte = (byte)(InstanceAddress & 0x1F);
+          InstanceByte |= 0xC0;
+          break;
+        case DALIInstanceAddressType.FeatureNumber:
+          InstanceByte = (byte)(InstanceAddress & 0x1F);
+          InstanceByte |= 0x20;
+          break;
+        case DALIInstanceAddressType.FeatureGroup:
+          InstanceByte = (byte)(InstanceAddress & 0x1F);
+          InstanceByte |= 0xA0;
+          break;
+        case DALIInstanceAddressType.FeatureType:
+          InstanceByte = (byte)(InstanceAddress & 0x1F);
+          InstanceByte |= 0x60;
+          break;
+        case DALIInstanceAddressType.FeatureBroadcast:
+          // These forms use a fixed byte and ignore InstanceAddress.
+          InstanceByte = 0xFD;
+          break;
+        case DALIInstanceAddressType.Broadcast:
+          InstanceByte = 0xFF;
+          break;
+        case DALIInstanceAddressType.FeatureDevice:
+          InstanceByte = 0xFC;
+          break;
+        case DALIInstanceAddressType.Device:
+          InstanceByte = 0xFE;
+          break;
+        default:
+          throw new ArgumentException(Resources.InvalidParameter, "InstanceAddressType");
+      }
+      
+      // DTR0 must be loaded before the opcode goes out, because the device takes the value from
+      // DTR0. In the other order, the device would apply whatever DTR0 held before.
+      SetDTR0.DTR0 = Repeat;
+      SetDTR0.Execute();
+
+      base.Execute();
+      // The event reports only the device address, not the instance.
+      OnCommandExecuted(new CommandExecutedEventArgs(AddressType, Address, null));
+    }      
+    #endregion
+  }
+}

@@ -1,0 +1,143 @@
+#region namespace / using directives
+
+using System;
+using AldeLio.Properties;
+using AldeLio.Terminal;
+
+#endregion
+
+namespace AldeLio.Commands.Part304
+{
+    /// <summary>
+    /// Query command with opcode 0x3D. It uses a 24-bit frame and reads one reply byte into
+    /// Deadtime.
+    /// </summary>
+    internal class QueryDeadtimeTimer : DALICommand, IDeviceAddress, IInstanceAddress
+    {
+        #region internal constructors
+
+        internal QueryDeadtimeTimer(TerminalInfo terminalInfo, BKDCCOMLib.BkDevice deviceCommunicationInterface)
+            : base(terminalInfo, deviceCommunicationInterface)
+        {
+            // Default properties
+            DataFrameType = DALIDataFrameType.DALI24Bit;
+            // This is carried in the second output word of the 24-bit frame.
+            OpcodeByte = 0x3D;
+            RepeatCommand = false;
+            WaitingForResponse = true;
+
+            Address = 0;
+            AddressType = DALIAddressType.Short;
+
+            InstanceAddress = 0;
+            InstanceAddressType = DALIInstanceAddressType.Number;
+        }
+        #endregion
+
+        #region public properties
+
+        public byte Address { get; set; }
+
+        public DALIAddressType AddressType { get; set; }
+
+        public byte InstanceAddress { get; set; }
+
+        public DALIInstanceAddressType InstanceAddressType { get; set; }
+        #endregion
+
+        #region private properties
+
+        #endregion
+
+        #region internal Properties
+
+        internal byte Deadtime { get; private set; }
+
+        #endregion
+
+        #region public methods
+
+        public override void Execute()
+        {
+            switch (this.AddressType)
+            {
+                case DALIAddressType.Short:
+                    // Short address: the shift puts the address in bits 1 to 6 and the mask clears
+                    // bit 7. For example, address 5 gives 0x0B. Values of 64 or above lose their
+                    // upper bits.
+                    this.AddressByte = (byte)(this.Address << 1);
+                    this.AddressByte = (byte)(this.AddressByte & 0x7F);
+                    this.AddressByte = (byte)(this.AddressByte | 0x01);
+                    break;
+                case DALIAddressType.Group:
+                    // Group address: bit 7 is set and bit 6 is cleared. For example, group 3 gives
+                    // 0x87.
+                    this.AddressByte = (byte)(this.Address << 1);
+                    this.AddressByte = (byte)(this.AddressByte & 0xBF);
+                    this.AddressByte = (byte)(this.AddressByte | 0x81);
+                    break;
+                case DALIAddressType.Broadcast:
+                    this.AddressByte = 0xFF;
+                    break;
+                case DALIAddressType.BroadcastUnaddr:
+                    this.AddressByte = 0xFD;
+                    break;
+                default:
+                    throw new ArgumentException(Resources.InvalidParameter, "AddressType");
+            }
+
+            switch (this.InstanceAddressType)
+            {
+                case DALIInstanceAddressType.Number:
+                    // The mask keeps only 0 to 31, so larger numbers wrap. For example, 33 gives
+                    // 1.
+                    this.InstanceByte = (byte)(this.InstanceAddress & 0x1F);
+                    break;
+                case DALIInstanceAddressType.Group:
+                    this.InstanceByte = (byte)(this.InstanceAddress & 0x1F);
+                    this.InstanceByte = (byte)(this.InstanceByte | 0x80);
+                    break;
+                case DALIInstanceAddressType.Type:
+                    this.InstanceByte = (byte)(this.InstanceAddress & 0x1F);
+                    this.InstanceByte = (byte)(this.InstanceByte | 0xC0);
+                    break;
+                case DALIInstanceAddressType.FeatureNumber:
+                    this.InstanceByte = (byte)(this.InstanceAddress & 0x1F);
+                    this.InstanceByte = (byte)(this.InstanceByte | 0x20);
+                    break;
+                case DALIInstanceAddressType.FeatureGroup:
+                    this.InstanceByte = (byte)(this.InstanceAddress & 0x1F);
+                    this.InstanceByte = (byte)(this.InstanceByte | 0xA0);
+                    break;
+                case DALIInstanceAddressType.FeatureType:
+                    this.InstanceByte = (byte)(this.InstanceAddress & 0x1F);
+                    this.InstanceByte = (byte)(this.InstanceByte | 0x60);
+                    break;
+                case DALIInstanceAddressType.FeatureBroadcast:
+                    this.InstanceByte = 0xFD;
+                    break;
+                case DALIInstanceAddressType.Broadcast:
+                    this.InstanceByte = 0xFF;
+                    break;
+                case DALIInstanceAddressType.FeatureDevice:
+                    this.InstanceByte = 0xFC;
+                    break;
+                case DALIInstanceAddressType.Device:
+                    this.InstanceByte = 0xFE;
+                    break;
+                default:
+                    throw new ArgumentException(Resources.InvalidParameter, "InstanceAddressType");
+            }
+
+            // Execute generic DALI COMMAND
+            base.Execute();
+
+            // If the wait throws, this line is never reached. If the reply read was skipped after
+            // a fault, the value read is 0.
+            this.Deadtime = this.SlaveResponse.ResponseData;
+
+            OnCommandExecuted(new CommandExecutedEventArgs(this.AddressType, this.Address, null));
+        }
+        #endregion
+    }
+}

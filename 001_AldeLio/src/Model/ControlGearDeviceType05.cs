@@ -1,0 +1,33 @@
+namespace AldeLio.Model
+{
+	/// <summary>
+	/// Device type 05 extension with no state of its own; Reset and ResetMemoryBank leave
+	/// everything unchanged, and the extended version stays null until set.
+	/// </summary>
+	internal class ControlGearDeviceType05 : IControlGearDeviceType
+	{
+		public ControlGear ControlGear { get; }
+		public byte DeviceType { get; }
+		public byte? ExtendedVersionMajor { get; set; }
+		public byte? ExtendedVersionMinor { get; set; }
+
+		public ControlGearDeviceType05(ControlGear controlGear)
+		{
+			this.ControlGear = controlGear;
+			this.DeviceType = 05;
+			this.ExtendedVersionMajor = null;
+			this.ExtendedVersionMinor = null;
+		}
+
+		public void Reset()
+		{
+
+		}
+
+		public void ResetMemoryBank(byte memoryBank)
+		{
+
+		}
+
+	}
+}
