@@ -6,7 +6,7 @@ namespace AldeLio
     /// </summary>
     internal static class DALIDimmingCurveExtensions
     {
-        public static string GetString(DALIDimmingCurve dimmingCurve)
+        public static string GetString(this DALIDimmingCurve dimmingCurve)
         {
             switch (dimmingCurve)
             {

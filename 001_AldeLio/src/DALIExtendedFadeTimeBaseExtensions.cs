@@ -7,7 +7,7 @@ namespace AldeLio
     /// </summary>
     internal static class DALIExtendedFadeTimeBaseExtensions
     {
-        public static string GetString(DALIExtendedFadeTimeBase extendedFadeTimeBase)
+        public static string GetString(this DALIExtendedFadeTimeBase extendedFadeTimeBase)
         {
             switch (extendedFadeTimeBase)
             {

@@ -8,7 +8,7 @@ namespace AldeLio
     /// </summary>
     internal static class DALIExtendedFadeTimeMultiplierExtensions
     {
-        public static string GetString(DALIExtendedFadeTimeMultiplier extendedFadeTimeBase)
+        public static string GetString(this DALIExtendedFadeTimeMultiplier extendedFadeTimeBase)
         {
             switch (extendedFadeTimeBase)
             {

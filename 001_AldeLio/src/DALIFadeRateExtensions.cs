@@ -7,7 +7,7 @@ namespace AldeLio
     /// </summary>
     internal static class DALIFadeRateExtensions
     {
-        public static string GetString(DALIFadeRate fadeRate)
+        public static string GetString(this DALIFadeRate fadeRate)
         {
             switch (fadeRate)
             {

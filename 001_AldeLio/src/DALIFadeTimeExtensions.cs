@@ -12,7 +12,7 @@ namespace AldeLio
         /// Labels under ten seconds carry a leading space so that every label is six characters
         /// wide, e.g. " 0.7 s" and "11.3 s".
         /// </summary>
-        public static string GetString(DALIFadeTime fadeTime)
+        public static string GetString(this DALIFadeTime fadeTime)
         {
             switch (fadeTime)
             {

@@ -7,7 +7,7 @@ namespace AldeLio
     /// </summary>
     internal static class DALIFastFadeTimeExtensions
     {
-        public static string GetString(DALIFastFadeTime fastFadeTime)
+        public static string GetString(this DALIFastFadeTime fastFadeTime)
         {
             switch (fastFadeTime)
             {

@@ -8,7 +8,7 @@ namespace AldeLio
     /// </summary>
     internal static class Helper
     {
-        internal static string ToReadableString(TimeSpan span)
+        internal static string ToReadableString(this TimeSpan span)
         {
             // Each unit is shown only when its absolute value is non-zero; for example 1 h 0 min 5
             // s 20 ms gives "1 h, 5 s 20 ms".

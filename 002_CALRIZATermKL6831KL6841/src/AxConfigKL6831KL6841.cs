@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using CALRIZATermKL6831KL6841.Controller;
 using System.Runtime.InteropServices;
 using BKDCCOMLib;
 using CALRIZATermKL6831KL6841.Terminal;

@@ -1,15 +1,10 @@
 using BKDCCOMLib;
-using aldelio.Commands;
 using AldeLio.Commands;
 using AldeLio.Commands.Part102;
-using AldeLio.Commands.Part103;
+using SetQuiescentMode = AldeLio.Commands.Part103.SetQuiescentMode;
 using AldeLio.Commands.Part205;
 using AldeLio.Commands.Part207;
 using AldeLio.Commands.Part209;
-using AldeLio.Commands.Part210;
-using AldeLio.Commands.Part224;
-using AldeLio.Commands.Part225;
-using AldeLio.Commands.Part227;
 using AldeLio.Model;
 using AldeLio.Terminal;
 using System;

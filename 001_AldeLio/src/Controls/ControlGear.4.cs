@@ -9,7 +9,7 @@ using AldeLio.Terminal;
 using AldeLio.Model;
 using AldeLio.Commands;
 using AldeLio.Commands.Part102;
-using AldeLio.Commands.Part103;
+using SetQuiescentMode = AldeLio.Commands.Part103.SetQuiescentMode;
 using AldeLio.Commands.Part209;
 
 namespace AldeLio.Controls

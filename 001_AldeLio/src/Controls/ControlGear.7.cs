@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using AldeLio.Dialogs;
-using BK2;
 
 namespace AldeLio.Controls
 {

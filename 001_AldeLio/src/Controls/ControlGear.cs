@@ -1,15 +1,456 @@
 using BKDCCOMLib;
 using AldeLio.Commands.Part102;
-using AldeLio.Commands.Part103;
+using SetQuiescentMode = AldeLio.Commands.Part103.SetQuiescentMode;
 using AldeLio.Model;
 using AldeLio.Properties;
+using AldeLio.Terminal;
 using System;
+using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace AldeLio.Controls
 {
     public partial class ControlGear : UserControl
     {
+        #region Fields
+
+        private System.ComponentModel.IContainer components;
+        private TabControl tabControlControlGear;
+        private TabPage tabPageCommands;
+        private LinkLabel linkLabelGTIN;
+        private TextBox textBoxVersion;
+        private Label labelGTIN;
+        private Label labelVersion;
+        private Label labelDeviceType;
+        private Button buttonRead;
+        private GroupBox groupBoxControl;
+        private Button buttonIdentifyDevice;
+        private Button buttonGoToLastActiveLevel;
+        private ComboBox comboBoxScene;
+        private Button buttonGoToScene;
+        private Button buttonOnAndStepUp;
+        private Button buttonStepDownAndOff;
+        private Button buttonRecallMinLevel;
+        private Button buttonRecallMaxLevel;
+        private Button buttonStepUp;
+        private Button buttonStepDown;
+        private Button buttonUp;
+        private Button buttonDown;
+        private Button buttonOff;
+        private GroupBox groupBoxStatus;
+        private TextBox textBoxActualLevelPercent;
+        private TextBox textBoxFadeRunning;
+        private Label label3;
+        private TextBox textBoxResetState;
+        private Label label4;
+        private TextBox textBoxLampFailure;
+        private Label label2;
+        private TextBox textBoxControlGearFailure;
+        private Label label1;
+        private TextBox textBoxActualLevel;
+        private Label label13;
+        private TabPage tabPageParameters;
+        private ProgressBar progressBarParameters;
+        private Button buttonWriteParameters;
+        private Button buttonReadParameters;
+        private DataGridView dataGridViewParameters;
+        private ContextMenuStrip contextMenuStripParameters;
+        private ToolStripMenuItem toolStripMenuItemReadParameter;
+        private ToolStripMenuItem toolStripMenuItemWriteParameter;
+        private TabPage tabPageGroups;
+        private ProgressBar progressBarGroups;
+        private Button buttonWriteGroups;
+        private Button buttonReadGroups;
+        private DataGridView dataGridViewGroups;
+        private ContextMenuStrip contextMenuStripGroups;
+        private ToolStripMenuItem toolStripMenuItemReadGroup;
+        private ToolStripMenuItem toolStripMenuItemWriteGroup;
+        private TabPage tabPageScenes;
+        private ProgressBar progressBarScenes;
+        private Button buttonWriteScenes;
+        private Button buttonReadScenes;
+        private DataGridView dataGridViewScenes;
+        private ContextMenuStrip contextMenuStripScenes;
+        private ToolStripMenuItem toolStripMenuItemReadScene;
+        private ToolStripMenuItem toolStripMenuItemWriteScene;
+        private TabPage tabPageMemoryBanks;
+        private Button buttonResetMemoryBank;
+        private Label labelInfoLockableBytes;
+        private ComboBox comboBoxMemoryBank;
+        private ProgressBar progressBarMemoryBank;
+        private Button buttonWriteMemoryBank;
+        private Button buttonReadMemoryBank;
+        private DataGridView dataGridViewMemoryBank;
+        private ContextMenuStrip contextMenuStripMemoryBankOffset;
+        private ToolStripMenuItem toolStripMenuItemReadMemoryBankOffset;
+        private ToolStripMenuItem toolStripMenuItemWriteMemoryBankOffset;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerReadParameters;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerWriteParameters;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerWriteGroups;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerReadScenes;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerWriteScenes;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerReadMemoryBank;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerWriteMemoryBank;
+        private DataGridViewTextBoxColumn ColName;
+        private DataGridViewTextBoxColumn ColValue;
+        private DataGridViewTextBoxColumn ColInfo;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
+        private DataGridViewCheckBoxColumn dataGridViewTextBoxColumn2;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn3;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn4;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn5;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn6;
+        private DataGridViewTextBoxColumn ColOffset;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn7;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn8;
+        private DataGridViewTextBoxColumn dataGridViewTextBoxColumn9;
+
+        /// <summary>
+        /// Row indexes of the parameter grid, stored when InitializeLanguage adds the rows. All
+        /// other code addresses the rows only through these fields.
+        /// </summary>
+        private int rowActualLevel;
+        private int rowMaxLevel;
+        private int rowMinLevel;
+        private int rowFadeRate;
+        private int rowFadeTime;
+        private int rowExtendedFadeTimeBase;
+        private int rowExtendedFadeTimeMultiplier;
+        private int rowPowerOnLevel;
+        private int rowSystemFailureLevel;
+        private int rowDTR0;
+        private int rowDTR1;
+        private int rowDTR2;
+        private int rowPhysicalMinLevel;
+        private int rowStatus;
+        private int rowLightSourceTypes;
+
+        /// <summary>
+        /// Set while the code itself fills a grid, so change handlers can ignore these updates.
+        /// </summary>
+        private bool initializingControls;
+
+        #endregion Fields
+
+        #region Constructor
+
+        /// <summary>
+        /// Initializes a new instance of the ControlGear class for one control gear of the model.
+        /// </summary>
+        internal ControlGear(Model.ControlGear controlGearModel, BkDevice deviceCommunicationInterface, TerminalInfo terminalInfo)
+        {
+            InitializeComponent();
+
+            DeviceCommunicationInterface = deviceCommunicationInterface;
+            TerminalInfo = terminalInfo;
+            ControlGearModel = controlGearModel;
+
+            // The UI culture is captured here because the background workers run on threads with
+            // their own culture.
+            CurrentCultureInfo = Thread.CurrentThread.CurrentUICulture;
+
+            // Runs after the model is assigned: selecting memory bank 0 fills the grid from it.
+            InitializeLanguage();
+        }
+
+        #endregion Constructor
+
+        #region Properties
+
+        /// <summary>
+        /// Gets the model of the control gear shown.
+        /// </summary>
+        private Model.ControlGear ControlGearModel { get; }
+
+        /// <summary>
+        /// Gets the device communication interface.
+        /// </summary>
+        private BkDevice DeviceCommunicationInterface { get; }
+
+        /// <summary>
+        /// Gets the terminal information.
+        /// </summary>
+        private TerminalInfo TerminalInfo { get; }
+
+        /// <summary>
+        /// Gets the UI culture of the thread that created the control.
+        /// </summary>
+        private System.Globalization.CultureInfo CurrentCultureInfo { get; }
+
+        #endregion Properties
+
+        #region Events
+
+        /// <summary>
+        /// Occurs when a long process is started or finished.
+        /// </summary>
+        public event EventHandler<LongProcessChangedEventArgs> LongProcessChanged;
+
+        protected virtual void OnLongProcessChanged(LongProcessChangedEventArgs e)
+        {
+            LongProcessChanged?.Invoke(this, e);
+        }
+
+        #endregion Events
+
+        #region Methods
+
+        /// <summary>
+        /// Sets the texts and fills the grids and the memory bank list. The order of the Rows.Add
+        /// calls sets the row order of the parameter grid.
+        /// </summary>
+        private void InitializeLanguage()
+        {
+            try
+            {
+                tabPageCommands.Text = Resources.Commands;
+                groupBoxControl.Text = Resources.Control;
+                groupBoxStatus.Text = Resources.Status;
+                buttonRead.Text = Resources.ReadValues;
+                comboBoxScene.SelectedIndex = 0;
+
+                tabPageParameters.Text = Resources.Parameters;
+                rowActualLevel = dataGridViewParameters.Rows.Add(new object[] { "Actual Level" });
+                rowMaxLevel = dataGridViewParameters.Rows.Add(new object[] { "Max Level" });
+                rowMinLevel = dataGridViewParameters.Rows.Add(new object[] { "Min Level" });
+                // The fade rows hold combo box cells listing the texts of their enum;
+                // DisplayParameter and the write paths cast these cells to the combo box type.
+                rowFadeRate = dataGridViewParameters.Rows.Add(new object[] { "Fade Rate" });
+                DataGridViewComboBoxCell cellFadeRate = new DataGridViewComboBoxCell();
+                dataGridViewParameters.Rows[rowFadeRate].Cells[1] = cellFadeRate;
+                foreach (DALIFadeRate fadeRate in Enum.GetValues(typeof(DALIFadeRate)))
+                {
+                    cellFadeRate.Items.Add(fadeRate.GetString());
+                }
+                rowFadeTime = dataGridViewParameters.Rows.Add(new object[] { "Fade Time" });
+                DataGridViewComboBoxCell cellFadeTime = new DataGridViewComboBoxCell();
+                dataGridViewParameters.Rows[rowFadeTime].Cells[1] = cellFadeTime;
+                foreach (DALIFadeTime fadeTime in Enum.GetValues(typeof(DALIFadeTime)))
+                {
+                    cellFadeTime.Items.Add(fadeTime.GetString());
+                }
+                rowExtendedFadeTimeBase = dataGridViewParameters.Rows.Add(new object[] { "Extended Fade Time Base" });
+                DataGridViewComboBoxCell cellExtendedFadeTimeBase = new DataGridViewComboBoxCell();
+                dataGridViewParameters.Rows[rowExtendedFadeTimeBase].Cells[1] = cellExtendedFadeTimeBase;
+                foreach (DALIExtendedFadeTimeBase extendedFadeTimeBase in Enum.GetValues(typeof(DALIExtendedFadeTimeBase)))
+                {
+                    cellExtendedFadeTimeBase.Items.Add(extendedFadeTimeBase.GetString());
+                }
+                rowExtendedFadeTimeMultiplier = dataGridViewParameters.Rows.Add(new object[] { "Extended Fade Time Multiplier" });
+                DataGridViewComboBoxCell cellExtendedFadeTimeMultiplier = new DataGridViewComboBoxCell();
+                dataGridViewParameters.Rows[rowExtendedFadeTimeMultiplier].Cells[1] = cellExtendedFadeTimeMultiplier;
+                foreach (DALIExtendedFadeTimeMultiplier extendedFadeTimeMultiplier in Enum.GetValues(typeof(DALIExtendedFadeTimeMultiplier)))
+                {
+                    cellExtendedFadeTimeMultiplier.Items.Add(extendedFadeTimeMultiplier.GetString());
+                }
+                rowPowerOnLevel = dataGridViewParameters.Rows.Add(new object[] { "Power On Level" });
+                rowSystemFailureLevel = dataGridViewParameters.Rows.Add(new object[] { "System Failure Level" });
+                rowDTR0 = dataGridViewParameters.Rows.Add(new object[] { "DTR0" });
+                rowDTR1 = dataGridViewParameters.Rows.Add(new object[] { "DTR1" });
+                rowDTR2 = dataGridViewParameters.Rows.Add(new object[] { "DTR2" });
+                // Read-only cells also get Write Parameter disabled in the context menu.
+                rowPhysicalMinLevel = dataGridViewParameters.Rows.Add(new object[] { "Physical Min Level (read only)" });
+                dataGridViewParameters.Rows[rowPhysicalMinLevel].Cells[1].ReadOnly = true;
+                rowStatus = dataGridViewParameters.Rows.Add(new object[] { "Status (read only)" });
+                dataGridViewParameters.Rows[rowStatus].Cells[1].ReadOnly = true;
+                rowLightSourceTypes = dataGridViewParameters.Rows.Add(new object[] { "Light Source Type (read only)" });
+                dataGridViewParameters.Rows[rowLightSourceTypes].Cells[1].ReadOnly = true;
+                dataGridViewParameters.Columns[1].HeaderText = Resources.Value;
+                buttonReadParameters.Text = Resources.ReadParameters;
+                buttonWriteParameters.Text = Resources.WriteParameters;
+                progressBarParameters.Visible = false;
+
+                // Rows 0 to 15 are the group and scene numbers.
+                tabPageGroups.Text = Resources.Groups;
+                tabPageScenes.Text = Resources.Scenes;
+                for (int i = 0; i <= 15; i++)
+                {
+                    dataGridViewGroups.Rows.Add(new object[] { $"{Resources.Group} {i}" });
+                    dataGridViewScenes.Rows.Add(new object[] { $"{Resources.Scene} {i}" });
+                }
+                dataGridViewGroups.Columns[1].HeaderText = Resources.Value;
+                dataGridViewScenes.Columns[1].HeaderText = Resources.Value;
+                buttonReadGroups.Text = Resources.ReadGroups;
+                buttonWriteGroups.Text = Resources.WriteGroups;
+                buttonReadScenes.Text = Resources.ReadScenes;
+                buttonWriteScenes.Text = Resources.WriteScenes;
+                // Writing is enabled only after a read, so a write always starts from read values.
+                buttonWriteGroups.Enabled = false;
+                buttonWriteScenes.Enabled = false;
+                progressBarGroups.Visible = false;
+                progressBarScenes.Visible = false;
+
+                tabPageMemoryBanks.Text = Resources.MemoryBanks;
+                buttonResetMemoryBank.Text = Resources.ResetMemoryBank;
+                buttonReadMemoryBank.Text = Resources.ReadMemoryBank;
+                buttonWriteMemoryBank.Text = Resources.WriteMemoryBank;
+                dataGridViewMemoryBank.Columns[2].HeaderText = Resources.ValueDec;
+                dataGridViewMemoryBank.Columns[3].HeaderText = Resources.ValueHex;
+                progressBarMemoryBank.Visible = false;
+
+                // Exactly 256 entries, so the selected index is the bank number.
+                for (int i = 0; i <= 255; i++)
+                {
+                    comboBoxMemoryBank.Items.Add($"{Resources.MemoryBank} {i} (0x{i:X2})");
+                }
+
+                // Selecting index 0 raises SelectedIndexChanged, which fills the grid from the
+                // cached bank 0.
+                comboBoxMemoryBank.SelectedIndex = 0;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString(), $"Error {nameof(InitializeLanguage)}()", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private void ControlGear_Load(object sender, EventArgs e)
+        {
+            // The version is shown only when both parts are already cached in the model;
+            // otherwise the box stays empty until Read values queries it.
+            if (ControlGearModel.VersionMajor.HasValue && ControlGearModel.VersionMinor.HasValue)
+            {
+                textBoxVersion.Text = $"{ControlGearModel.VersionMajor}.{ControlGearModel.VersionMinor}";
+            }
+
+            DisplayGTIN();
+        }
+
+        /// <summary>
+        /// Index 0 is the Commands tab: the GTIN link is rebuilt, because memory bank reads may
+        /// have filled bank 0 offsets 3 to 8 since. Index 1 is the Parameters tab: the rows are
+        /// redrawn from the model's cached values, so nothing is sent on the bus.
+        /// </summary>
+        private void TabControlControlGear_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (tabControlControlGear.SelectedIndex == 0)
+            {
+                DisplayGTIN();
+            }
+            else if (tabControlControlGear.SelectedIndex == 1)
+            {
+                DisplayParameter(rowActualLevel, ControlGearModel.ActualLevel);
+                DisplayParameter(rowMaxLevel, ControlGearModel.MaxLevel);
+                DisplayParameter(rowMinLevel, ControlGearModel.MinLevel);
+                DisplayParameter(rowFadeRate, ControlGearModel.FadeRate);
+                DisplayParameter(rowFadeTime, ControlGearModel.FadeTime);
+                DisplayParameter(rowExtendedFadeTimeBase, ControlGearModel.ExtendedFadeTimeBase);
+                DisplayParameter(rowExtendedFadeTimeMultiplier, ControlGearModel.ExtendedFadeTimeMultiplier);
+                DisplayParameter(rowPowerOnLevel, ControlGearModel.PowerOnLevel);
+                DisplayParameter(rowSystemFailureLevel, ControlGearModel.SystemFailureLevel);
+                DisplayParameter(rowDTR0, ControlGearModel.DTR0);
+                DisplayParameter(rowDTR1, ControlGearModel.DTR1);
+                DisplayParameter(rowDTR2, ControlGearModel.DTR2);
+                DisplayParameter(rowPhysicalMinLevel, ControlGearModel.PhysicalMinimum);
+                DisplayParameter(rowStatus, ControlGearModel.Status);
+                DisplayParameter(rowLightSourceTypes, ControlGearModel.LightSourceTypes);
+            }
+        }
+
+        /// <summary>
+        /// Shows the GTIN cached in the model as a link to the public product search; without a
+        /// cached GTIN the label is left as it is.
+        /// </summary>
+        private void DisplayGTIN()
+        {
+            if (!ControlGearModel.GTIN.HasValue)
+            {
+                return;
+            }
+
+            linkLabelGTIN.Text = $"{ControlGearModel.GTIN}";
+            linkLabelGTIN.Links.Clear();
+            linkLabelGTIN.Links.Add(new LinkLabel.Link
+            {
+                LinkData = $"https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={ControlGearModel.GTIN}&family_products[]=&Default-submit=Search",
+                Length = linkLabelGTIN.Text.Length,
+                Start = 0
+            });
+        }
+
+        /// <summary>
+        /// Disables the whole control and tells the host a long operation is running. Every path
+        /// that calls this must reach EnableControls, or the panel stays locked.
+        /// </summary>
+        private void DisableControls()
+        {
+            Enabled = false;
+            OnLongProcessChanged(new LongProcessChangedEventArgs(true));
+        }
+
+        private void EnableControls()
+        {
+            Enabled = true;
+            OnLongProcessChanged(new LongProcessChangedEventArgs(false));
+        }
+
+        /// <summary>
+        /// Shows a balloon with the input error at the cell for 3000 ms. Cell tooltips are off
+        /// while it is created so they do not cover it.
+        /// </summary>
+        private void ShowGridErrorToolTip(DataGridView dataGrid, string error, int cellColumnIndex, int cellRowIndex)
+        {
+            dataGrid.ShowCellToolTips = false;
+            ToolTip toolTip = new ToolTip
+            {
+                ToolTipTitle = Resources.InputError,
+                IsBalloon = true,
+                UseFading = true,
+                ToolTipIcon = ToolTipIcon.Error,
+                UseAnimation = true
+            };
+            Point point = dataGrid.GetCellDisplayRectangle(cellColumnIndex, cellRowIndex, true).Location;
+            toolTip.Show(error, dataGrid, point.X + 15, point.Y + 15, 3000);
+            dataGrid.ShowCellToolTips = true;
+        }
+
+        #endregion Methods
+
+        private void ButtonRecallMaxLevel_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                RecallMaxLevel command = new RecallMaxLevel(TerminalInfo, DeviceCommunicationInterface)
+                {
+                    Address = ControlGearModel.Address,
+                    AddressType = DALIAddressType.Short
+                };
+                command.CommandExecuted += Model.ControlGear.OnRecallMaxLevel;
+                command.Execute();
+            }
+            catch (ApplicationException ex)
+            {
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception x)
+            {
+                MessageBox.Show(x.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private void ButtonRecallMinLevel_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                RecallMinLevel command = new RecallMinLevel(TerminalInfo, DeviceCommunicationInterface)
+                {
+                    Address = ControlGearModel.Address,
+                    AddressType = DALIAddressType.Short
+                };
+                command.CommandExecuted += Model.ControlGear.OnRecallMinLevel;
+                command.Execute();
+            }
+            catch (ApplicationException ex)
+            {
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception x)
+            {
+                MessageBox.Show(x.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
         private void ButtonOff_Click(object sender, EventArgs e)
         {
             try

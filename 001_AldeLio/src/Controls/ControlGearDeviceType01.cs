@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Threading;
 using BKDCCOMLib;
 using AldeLio.Terminal;
-using AldeLio.Commands.Part103;
+using SetQuiescentMode = AldeLio.Commands.Part103.SetQuiescentMode;
 using AldeLio.Commands.Part202;
 using AldeLio.Commands.Part102;
 using AldeLio.Properties;

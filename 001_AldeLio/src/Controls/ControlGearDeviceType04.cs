@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using BKDCCOMLib;
 using AldeLio.Commands;
 using AldeLio.Commands.Part102;
-using AldeLio.Commands.Part103;
+using SetQuiescentMode = AldeLio.Commands.Part103.SetQuiescentMode;
 using AldeLio.Commands.Part205;
 using AldeLio.Model;
 using AldeLio.Properties;

@@ -10,7 +10,7 @@ using AldeLio.Model;
 using AldeLio.Terminal;
 using AldeLio.Commands;
 using AldeLio.Commands.Part102;
-using AldeLio.Commands.Part103;
+using SetQuiescentMode = AldeLio.Commands.Part103.SetQuiescentMode;
 using AldeLio.Commands.Part208;
 
 namespace AldeLio.Controls

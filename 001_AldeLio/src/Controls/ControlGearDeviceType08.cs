@@ -1323,7 +1323,7 @@ namespace AldeLio.Controls
                             Address = ControlGearDT8Model.ControlGear.Address,
                             AddressType = DALIAddressType.Short
                         };
-                    commandQueryPowerOnLevel.CommandExecuted += ControlGear.OnQueryPowerOnLevel;
+                    commandQueryPowerOnLevel.CommandExecuted += Model.ControlGear.OnQueryPowerOnLevel;
                     commandQueryPowerOnLevel.Execute();
                     var command = new QueryColourValue(this.TerminalInfo, this.DeviceCommunicationInterface)
                     {
@@ -1355,7 +1355,7 @@ namespace AldeLio.Controls
                             Address = ControlGearDT8Model.ControlGear.Address,
                             AddressType = DALIAddressType.Short
                         };
-                    commandQuerySystemFailureLevel.CommandExecuted += ControlGear.OnQuerySystemFailureLevel;
+                    commandQuerySystemFailureLevel.CommandExecuted += Model.ControlGear.OnQuerySystemFailureLevel;
                     commandQuerySystemFailureLevel.Execute();
                     var command = new QueryColourValue(this.TerminalInfo, this.DeviceCommunicationInterface)
                     {
@@ -1586,7 +1586,7 @@ namespace AldeLio.Controls
                                 Address = ControlGearDT8Model.ControlGear.Address,
                                 AddressType = DALIAddressType.Short
                             };
-                            command.CommandExecuted += ControlGear.OnQueryPowerOnLevel;
+                            command.CommandExecuted += Model.ControlGear.OnQueryPowerOnLevel;
                             command.Execute();
                         }
                         // The entered value goes out only as a temporary colour temperature, and
@@ -1609,7 +1609,7 @@ namespace AldeLio.Controls
                             AddressType = DALIAddressType.Short,
                             PowerOnLevel = pd.PowerOnLevel ?? 0xFE
                         };
-                        command1.CommandExecuted += ControlGear.OnSetPowerOnLevel;
+                        command1.CommandExecuted += Model.ControlGear.OnSetPowerOnLevel;
                         command1.Execute();
                     }
                 }
@@ -1636,7 +1636,7 @@ namespace AldeLio.Controls
                                 Address = ControlGearDT8Model.ControlGear.Address,
                                 AddressType = DALIAddressType.Short
                             };
-                            command.CommandExecuted += ControlGear.OnQuerySystemFailureLevel;
+                            command.CommandExecuted += Model.ControlGear.OnQuerySystemFailureLevel;
                             command.Execute();
                         }
                         var commandA = new SetTemporaryColourTemperature(this.TerminalInfo,
@@ -1655,7 +1655,7 @@ namespace AldeLio.Controls
                             AddressType = DALIAddressType.Short,
                             SystemFailureLevel = eb.SystemFailureLevel ?? 0xFE
                         };
-                        command1.CommandExecuted += ControlGear.OnSetSystemFailureLevel;
+                        command1.CommandExecuted += Model.ControlGear.OnSetSystemFailureLevel;
                         command1.Execute();
                     }
                 }
@@ -1881,7 +1881,7 @@ namespace AldeLio.Controls
                         Address = ControlGearDT8Model.ControlGear.Address,
                         AddressType = DALIAddressType.Short
                     };
-                commandPowerOnLevel.CommandExecuted += ControlGear.OnQueryPowerOnLevel;
+                commandPowerOnLevel.CommandExecuted += Model.ControlGear.OnQueryPowerOnLevel;
                 commandPowerOnLevel.Execute();
                 var commandT = new QueryColourValue(this.TerminalInfo, this.DeviceCommunicationInterface)
                 {
@@ -1912,7 +1912,7 @@ namespace AldeLio.Controls
                         Address = ControlGearDT8Model.ControlGear.Address,
                         AddressType = DALIAddressType.Short
                     };
-                commandSystemFailureLevel.CommandExecuted += ControlGear.OnQuerySystemFailureLevel;
+                commandSystemFailureLevel.CommandExecuted += Model.ControlGear.OnQuerySystemFailureLevel;
                 commandSystemFailureLevel.Execute();
                 var commandT = new QueryColourValue(this.TerminalInfo, this.DeviceCommunicationInterface)
                 {
@@ -2242,7 +2242,7 @@ namespace AldeLio.Controls
                                 Address = ControlGearDT8Model.ControlGear.Address,
                                 AddressType = DALIAddressType.Short
                             };
-                        commandQueryPowerOnLevel.CommandExecuted += ControlGear.OnQueryPowerOnLevel;
+                        commandQueryPowerOnLevel.CommandExecuted += Model.ControlGear.OnQueryPowerOnLevel;
                         commandQueryPowerOnLevel.Execute();
                     }
                     var commandA = new SetTemporaryColourTemperature(this.TerminalInfo, this.DeviceCommunicationInterface)
@@ -2260,7 +2260,7 @@ namespace AldeLio.Controls
                             AddressType = DALIAddressType.Short,
                             PowerOnLevel = pd.PowerOnLevel.Value
                         };
-                        command1.CommandExecuted += ControlGear.OnSetPowerOnLevel;
+                        command1.CommandExecuted += Model.ControlGear.OnSetPowerOnLevel;
                         command1.Execute();
                 }
             }
@@ -2286,7 +2286,7 @@ namespace AldeLio.Controls
                                 Address = ControlGearDT8Model.ControlGear.Address,
                                 AddressType = DALIAddressType.Short
                             };
-                        commandSystemFailureLevel.CommandExecuted += ControlGear.OnQuerySystemFailureLevel;
+                        commandSystemFailureLevel.CommandExecuted += Model.ControlGear.OnQuerySystemFailureLevel;
                         commandSystemFailureLevel.Execute();
                     }
                     var commandA = new SetTemporaryColourTemperature(this.TerminalInfo, this.DeviceCommunicationInterface)
@@ -2304,7 +2304,7 @@ namespace AldeLio.Controls
                             AddressType = DALIAddressType.Short,
                             SystemFailureLevel = eb.SystemFailureLevel.Value
                         };
-                        command1.CommandExecuted += ControlGear.OnSetSystemFailureLevel;
+                        command1.CommandExecuted += Model.ControlGear.OnSetSystemFailureLevel;
                         command1.Execute();
                 }
             }
@@ -2449,7 +2449,7 @@ namespace AldeLio.Controls
                     Address = ControlGearDT8Model.ControlGear.Address,
                     AddressType = DALIAddressType.Short
                 };
-                command.CommandExecuted += ControlGear.OnSavePersistentVariables;
+                command.CommandExecuted += Model.ControlGear.OnSavePersistentVariables;
                 command.Execute();
             }
             catch
@@ -2588,7 +2588,7 @@ namespace AldeLio.Controls
                     AddressType = DALIAddressType.Short,
                     Scene = (byte) row
                 };
-                commandQuerySceneLevel.CommandExecuted += ControlGear.OnQuerySceneLevel;
+                commandQuerySceneLevel.CommandExecuted += Model.ControlGear.OnQuerySceneLevel;
                 commandQuerySceneLevel.Execute();
                 var command = new QueryColourValue(this.TerminalInfo, this.DeviceCommunicationInterface)
                 {
@@ -2645,7 +2645,7 @@ namespace AldeLio.Controls
                         AddressType = DALIAddressType.Short,
                         Scene = (byte) row
                     };
-                    commandQuerySceneLevel.CommandExecuted += ControlGear.OnQuerySceneLevel;
+                    commandQuerySceneLevel.CommandExecuted += Model.ControlGear.OnQuerySceneLevel;
                     commandQuerySceneLevel.Execute();
                 }
                 var commandA = new SetTemporaryColourTemperature(
@@ -2665,7 +2665,7 @@ namespace AldeLio.Controls
                     Scene = (byte) row,
                     SceneLevel = pd.Scenes[(byte) row].Value
                 };
-                command.CommandExecuted += ControlGear.OnSetScene;
+                command.CommandExecuted += Model.ControlGear.OnSetScene;
                 command.Execute();
             }
             catch
@@ -2773,7 +2773,7 @@ namespace AldeLio.Controls
                 Address = ControlGearDT8Model.ControlGear.Address,
                 AddressType = DALIAddressType.Short
             };
-            commandA.CommandExecuted += ControlGear.OnQuerySceneLevel;
+            commandA.CommandExecuted += Model.ControlGear.OnQuerySceneLevel;
 
             var commandB = new QueryColourValue(this.TerminalInfo, this.DeviceCommunicationInterface)
             {
@@ -2861,7 +2861,7 @@ namespace AldeLio.Controls
                     Address = ControlGearDT8Model.ControlGear.Address,
                     AddressType = DALIAddressType.Short
                 };
-                commandQuerySceneLevel.CommandExecuted += ControlGear.OnQuerySceneLevel;
+                commandQuerySceneLevel.CommandExecuted += Model.ControlGear.OnQuerySceneLevel;
                 var commandA = new SetTemporaryColourTemperature(this.TerminalInfo, this.DeviceCommunicationInterface)
                 {
                     Address = ControlGearDT8Model.ControlGear.Address,
@@ -2873,7 +2873,7 @@ namespace AldeLio.Controls
                     Address = ControlGearDT8Model.ControlGear.Address,
                     AddressType = DALIAddressType.Short
                 };
-                commandSetScene.CommandExecuted += ControlGear.OnSetScene;
+                commandSetScene.CommandExecuted += Model.ControlGear.OnSetScene;
                 // The cached scene levels for this gear come from the line's gear list. A missing
                 // level is queried before the scene store needs it.
                 var pd = AldeLio.Model.Line.Instance.ControlGears.Find(a =>

@@ -7,9 +7,7 @@ using System.Windows.Forms;
 using BKDCCOMLib;
 using AldeLio.Commands;
 using AldeLio.Model;
-using AldeLio.Models;
 using AldeLio.Terminal;
-using AldeLio.Controllers;
 using AldeLio.Properties;
 
 namespace AldeLio.Controls

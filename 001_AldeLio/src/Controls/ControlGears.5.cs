@@ -30,7 +30,7 @@ namespace AldeLio.Controls
                     RecallMaxLevel recallMaxLevel = new RecallMaxLevel(this.TerminalInfo, this.DeviceCommunicationInterface);
                     // The static handler is attached to this new command instance only. A fresh
                     // instance is created per click, so handlers never pile up on a shared object.
-                    recallMaxLevel.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnRecallMaxLevel);
+                    recallMaxLevel.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnRecallMaxLevel);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)recallMaxLevel;
                     // The list is built on the UI thread because it reads radio buttons and text
@@ -76,7 +76,7 @@ namespace AldeLio.Controls
                 else
                 {
                     RecallMinLevel recallMinLevel = new RecallMinLevel(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    recallMinLevel.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnRecallMinLevel);
+                    recallMinLevel.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnRecallMinLevel);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)recallMinLevel;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -114,7 +114,7 @@ namespace AldeLio.Controls
                 else
                 {
                     Off off = new Off(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    off.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnOff);
+                    off.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnOff);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)off;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -152,7 +152,7 @@ namespace AldeLio.Controls
                 else
                 {
                     Up up = new Up(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    up.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnUp);
+                    up.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnUp);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)up;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -190,7 +190,7 @@ namespace AldeLio.Controls
                 else
                 {
                     Down down = new Down(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    down.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnDown);
+                    down.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnDown);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)down;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -228,7 +228,7 @@ namespace AldeLio.Controls
                 else
                 {
                     StepUp stepUp = new StepUp(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    stepUp.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnStepUp);
+                    stepUp.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnStepUp);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)stepUp;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -266,7 +266,7 @@ namespace AldeLio.Controls
                 else
                 {
                     StepDown stepDown = new StepDown(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    stepDown.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnStepDown);
+                    stepDown.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnStepDown);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)stepDown;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -304,7 +304,7 @@ namespace AldeLio.Controls
                 else
                 {
                     OnAndStepUp onAndStepUp = new OnAndStepUp(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    onAndStepUp.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnOnAndStepUp);
+                    onAndStepUp.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnOnAndStepUp);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)onAndStepUp;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -342,7 +342,7 @@ namespace AldeLio.Controls
                 else
                 {
                     StepDownAndOff stepDownAndOff = new StepDownAndOff(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    stepDownAndOff.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnStepDownAndOff);
+                    stepDownAndOff.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnStepDownAndOff);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)stepDownAndOff;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -380,7 +380,7 @@ namespace AldeLio.Controls
                 else
                 {
                     GoToLastActiveLevel goToLastActiveLevel = new GoToLastActiveLevel(this.TerminalInfo, this.DeviceCommunicationInterface);
-                    goToLastActiveLevel.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnGoToLastActiveLevel);
+                    goToLastActiveLevel.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnGoToLastActiveLevel);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)goToLastActiveLevel;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -422,7 +422,7 @@ namespace AldeLio.Controls
                     // The scene number is taken directly from the combo box position. The order of
                     // the combo items must therefore match scene numbers starting at 0.
                     goToScene.Scene = (byte)this.comboBoxScene.SelectedIndex;
-                    goToScene.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(ControlGear.OnGoToScene);
+                    goToScene.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(Model.ControlGear.OnGoToScene);
                     CommandSequence commandSequence;
                     commandSequence.command = (ICommand)goToScene;
                     commandSequence.addressList = this.CreateDeviceAddressList();
@@ -743,10 +743,10 @@ namespace AldeLio.Controls
             this.dataGridViewChangeAddress.Rows.Clear();
             // This sorts the shared device list in place by address, not a copy. Every other user
             // of that list sees the new order too.
-            Line.Instance.ControlGears.Sort((Comparison<ControlGear>)((d1, d2) => d1.Address.CompareTo(d2.Address)));
+            Line.Instance.ControlGears.Sort((Comparison<Model.ControlGear>)((d1, d2) => d1.Address.CompareTo(d2.Address)));
             // Both cells start with the device's current address. The second one can therefore be
             // edited to a new address while the first keeps the old address.
-            foreach (ControlGear controlGear in (List<ControlGear>)Line.Instance.ControlGears)
+            foreach (Model.ControlGear controlGear in (List<Model.ControlGear>)Line.Instance.ControlGears)
                 this.dataGridViewChangeAddress.Rows.Add(new object[2]
                 {
                     (object) controlGear.Address.ToString(),

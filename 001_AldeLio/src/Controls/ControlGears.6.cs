@@ -1,7 +1,7 @@
 namespace AldeLio.Controls
 {
     using AldeLio.Commands.Part102;
-    using AldeLio.Commands.Part103;
+    using SetQuiescentMode = AldeLio.Commands.Part103.SetQuiescentMode;
     using AldeLio.Model;
     using AldeLio.Terminal;
     using AldeLio.Properties;
@@ -26,13 +26,13 @@ namespace AldeLio.Controls
                         Off off = new Off(TerminalInfo, DeviceCommunicationInterface);
                         // The CommandExecuted handlers keep the ControlGear model in step with the
                         // levels that were sent.
-                        off.CommandExecuted += ControlGear.OnOff;
+                        off.CommandExecuted += Model.ControlGear.OnOff;
 
                         RecallMinLevel recallMinLevel = new RecallMinLevel(TerminalInfo, DeviceCommunicationInterface);
-                        recallMinLevel.CommandExecuted += ControlGear.OnRecallMinLevel;
+                        recallMinLevel.CommandExecuted += Model.ControlGear.OnRecallMinLevel;
 
                         RecallMaxLevel recallMaxLevel = new RecallMaxLevel(TerminalInfo, DeviceCommunicationInterface);
-                        recallMaxLevel.CommandExecuted += ControlGear.OnRecallMaxLevel;
+                        recallMaxLevel.CommandExecuted += Model.ControlGear.OnRecallMaxLevel;
 
                         switch (comboBoxOpticalSelectionFeedback.SelectedIndex) {
                             // Index 1 dims all devices to their minimum and drives the selected
@@ -440,7 +440,7 @@ namespace AldeLio.Controls
                 }
                 else {
                     // delete removed short addresses
-                    List<ControlGear> deletedControlGears = new List<ControlGear>();
+                    List<Model.ControlGear> deletedControlGears = new List<Model.ControlGear>();
 
                     Line.Instance.ControlGears.ForEach(cg => {
                         // NewAddress 0..63 becomes the real address, and -1 marks the gear as
@@ -699,11 +699,11 @@ namespace AldeLio.Controls
 
             AddToGroup addToGroup = new AddToGroup(TerminalInfo, DeviceCommunicationInterface);
             addToGroup.AddressType = DALIAddressType.Short;
-            addToGroup.CommandExecuted += ControlGear.OnAddToGroup;
+            addToGroup.CommandExecuted += Model.ControlGear.OnAddToGroup;
 
             RemoveFromGroup removeFromGroup = new RemoveFromGroup(TerminalInfo, DeviceCommunicationInterface);
             removeFromGroup.AddressType = DALIAddressType.Short;
-            removeFromGroup.CommandExecuted += ControlGear.OnRemoveFromGroup;
+            removeFromGroup.CommandExecuted += Model.ControlGear.OnRemoveFromGroup;
 
             // A null or empty address list sends nothing.
             if (addressRanger.Addresses?.Count > 0) {
@@ -803,7 +803,7 @@ namespace AldeLio.Controls
 
             QueryGroups queryGroups = new QueryGroups(TerminalInfo, DeviceCommunicationInterface);
             queryGroups.AddressType = DALIAddressType.Short;
-            queryGroups.CommandExecuted += ControlGear.OnQueryGroups;
+            queryGroups.CommandExecuted += Model.ControlGear.OnQueryGroups;
 
             if (addressRanger.Addresses?.Count > 0) {
                 foreach (byte shortAddress in addressRanger.Addresses) {

@@ -1,6 +1,5 @@
 namespace AldeLio.Controls
 {
-    using AldeLio.Communication;
     using AldeLio.Model;
     using System;
     using System.ComponentModel;
@@ -180,7 +179,7 @@ namespace AldeLio.Controls
             try { new SetQuiescentMode(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Broadcast, QuiescentMode = true }.Execute(); } catch { }
 
             var querySceneLevel = new QuerySceneLevel(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Short };
-            querySceneLevel.CommandExecuted += ControlGear.OnQuerySceneLevel;
+            querySceneLevel.CommandExecuted += Model.ControlGear.OnQuerySceneLevel;
             if (ar.Addresses?.Count > 0)
             {
                 foreach (var a in ar.Addresses)
@@ -305,10 +304,10 @@ namespace AldeLio.Controls
             try { Thread.CurrentThread.CurrentUICulture = CurrentCultureInfo; } catch { }
 
             var querySceneLevel = new QuerySceneLevel(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Short };
-            querySceneLevel.CommandExecuted += ControlGear.OnQuerySceneLevel;
+            querySceneLevel.CommandExecuted += Model.ControlGear.OnQuerySceneLevel;
             var copyReportToTemporary = new CopyReportToTemporary(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Short };
             var setScene = new SetScene(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Short };
-            setScene.CommandExecuted += ControlGear.OnSetScene;
+            setScene.CommandExecuted += Model.ControlGear.OnSetScene;
             if (ar.Addresses?.Count > 0)
             {
                 foreach (var a in ar.Addresses)

@@ -134,7 +134,7 @@ namespace AldeLio.Controls
         /// <summary>
         /// Initializes a new instance of the ControlGears class.
         /// </summary>
-        internal ControlGears(List<ControlGear> controlGearsModel, BkDevice deviceCommunicationInterface, TerminalInfo terminalInfo)
+        internal ControlGears(List<Model.ControlGear> controlGearsModel, BkDevice deviceCommunicationInterface, TerminalInfo terminalInfo)
         {
             // Designer controls must exist before the properties below are set and before
             // InitializeLanguage touches them, so this call has to stay first.
@@ -163,7 +163,7 @@ namespace AldeLio.Controls
         /// <value>
         /// The control gears model.
         /// </value>
-        private List<ControlGear> ControlGearsModel { get; }
+        private List<Model.ControlGear> ControlGearsModel { get; }
 
 
         /// <summary>
@@ -423,7 +423,7 @@ namespace AldeLio.Controls
                     }
 
 
-                    foreach (ControlGear control in this.ControlGearsModel)
+                    foreach (Model.ControlGear control in this.ControlGearsModel)
                     {
                         for (byte group = 0; group <= 15; group++)
                         {

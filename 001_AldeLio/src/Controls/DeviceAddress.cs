@@ -1,6 +1,4 @@
 using AldeLio.Commands;
-using AldeLio.DALIp;
-using AldeLio.Log;
 using AldeLio.Terminal;
 
 namespace AldeLio.Controls

@@ -175,7 +175,7 @@ namespace AldeLio.Model
             // The pattern used by most handlers: GearAddress picks the devices whose address
             // matches, Broadcast picks all devices, and BroadcastUnaddr picks only devices still
             // at 255. Other address types change nothing.
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
@@ -214,7 +214,7 @@ namespace AldeLio.Model
             if(!(sender is AldeLio.Commands.Part103.SetApplicationController)) throw new ArgumentException("Parameter is not a object of the class Commands.Part103.SetApplicationController", "sender");
 
             bool applicationController = (sender as AldeLio.Commands.Part103.SetApplicationController).ApplicationController;
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
@@ -253,7 +253,7 @@ namespace AldeLio.Model
             // The mode is also copied into DTR0 of every control gear, whatever the address type.
             // This matches the register contents the command was sent with.
             Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = operatingMode);
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
@@ -291,7 +291,7 @@ namespace AldeLio.Model
 
             byte instanceAddress = (sender as AldeLio.Commands.IInstanceAddress).InstanceAddress;
             bool enableInstance = (sender as AldeLio.Commands.Part103.SetEnableInstance).EnableInstance;
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
@@ -333,7 +333,7 @@ namespace AldeLio.Model
             // The scheme value is mirrored into DTR0 of every control gear before the devices are
             // updated.
             Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = (byte)eventScheme);
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
@@ -387,7 +387,7 @@ namespace AldeLio.Model
                 }
             });
 
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
@@ -427,7 +427,7 @@ namespace AldeLio.Model
             DALIEventPriority eventPriority = (sender as AldeLio.Commands.Part103.SetEventPriority).EventPriority;
             // The priority is mirrored into DTR0 of every control gear.
             Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = (byte)eventPriority);
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
@@ -466,7 +466,7 @@ namespace AldeLio.Model
             // Gears see the new address in DTR0 only when it is in the range 0 to 63. Any other
             // value is stored as 0xFF, meaning no address.
             Line.Instance.ControlGears.ForEach(cd => cd.DTR0 = shortAddress >= 0 && shortAddress <= 63 ? shortAddress : (byte)0xFF);
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd => cd.WriteEnableState = false);
 
@@ -520,7 +520,7 @@ namespace AldeLio.Model
             if(sender == null) throw new ArgumentNullException("sender");
             if(e == null) throw new ArgumentNullException("e");
 
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd => cd.Reset());
             }
@@ -545,7 +545,7 @@ namespace AldeLio.Model
 
             // Bank 0 clears all banks on each selected device. See ResetMemoryBank.
             byte memoryBank = (sender as AldeLio.Commands.Part103.ResetMemoryBank).MemoryBank;
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd => cd.ResetMemoryBank(memoryBank));
             }
@@ -613,7 +613,7 @@ namespace AldeLio.Model
 
             // Sets write enabling on the selected devices. It stays set until another
             // configuration command or a reset clears it.
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd => cd.WriteEnableState = true);
             }
@@ -649,7 +649,7 @@ namespace AldeLio.Model
 
             // The status reported in the query reply is recorded on the selected devices.
             byte deviceStatus = (sender as AldeLio.Commands.Part103.QueryDeviceStatus).DeviceStatus;
-            if(e.AddressType == DALIAddressType.GearAddress)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {

@@ -1,8 +1,6 @@
 using System;
 using AldeLio.Commands;
 using AldeLio.Commands.Part303;
-using AldeLio.Exceptions;
-using AldeLio.Support;
 
 namespace AldeLio.Model
 {
@@ -274,7 +272,7 @@ namespace AldeLio.Model
             //Änderung der Eigenschaft eines ControlGear
             Line.Instance.ControlGears.ForEach(ControlGear => { ControlGear.DTR0 = hold; });
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 // A direct command changes only the devices whose Address equals the command
                 // address; all of them are updated if several share it.
@@ -323,7 +321,7 @@ namespace AldeLio.Model
             //Änderung der Eigenschaft eines ControlGear
             Line.Instance.ControlGears.ForEach(ControlGear => { ControlGear.DTR0 = report; });
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Report = report;
@@ -364,7 +362,7 @@ namespace AldeLio.Model
             //Änderung der Eigenschaft eines ControlGear
             Line.Instance.ControlGears.ForEach(ControlGear => { ControlGear.DTR0 = deadtime; });
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Deadtime = deadtime;
@@ -405,7 +403,7 @@ namespace AldeLio.Model
             //Änderung der Eigenschaft eines ControlGear
             Line.Instance.ControlGears.ForEach(ControlGear => { ControlGear.DTR0 = detectionRange; });
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionRange = detectionRange;
@@ -446,7 +444,7 @@ namespace AldeLio.Model
             //Änderung der Eigenschaft eines ControlGear
             Line.Instance.ControlGears.ForEach(ControlGear => { ControlGear.DTR0 = detectionSensitivity; });
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionSensitivity = detectionSensitivity;
@@ -484,7 +482,7 @@ namespace AldeLio.Model
             byte address = (sender as IInstanceAddress).InstanceAddress;
             byte hold = ((QueryHoldTimer)sender).Hold;
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Hold = hold; cd.WriteEnableState = false; });
@@ -519,7 +517,7 @@ namespace AldeLio.Model
             byte address = (sender as IInstanceAddress).InstanceAddress;
             byte report = ((QueryReportTimer)sender).Report;
              //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Report = report;
@@ -555,7 +553,7 @@ namespace AldeLio.Model
             byte address = (sender as IInstanceAddress).InstanceAddress;
             byte deadtime = ((QueryDeadtimeTimer)sender).Deadtime;
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Deadtime = deadtime;
@@ -591,7 +589,7 @@ namespace AldeLio.Model
             byte address = (sender as IInstanceAddress).InstanceAddress;
             byte detectionRange = ((QueryDetectionRange)sender).DetectionRange;
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionRange = detectionRange;
@@ -628,7 +626,7 @@ namespace AldeLio.Model
             byte detectionSensitivity = ((QuerySensitivity)sender).DetectionSensitivity;
  
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionSensitivity = detectionSensitivity;
@@ -667,7 +665,7 @@ namespace AldeLio.Model
             byte occupancyCapabilities = ((QueryInstanceCapabilities)sender).OccupancyCapabilities;
 
             //Änderungen der Eigenschaft eines ControlDevice/InstanceType
-            if(e.AddressType == DALIAddressType.Direct)
+            if(e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(cd => cd.Address == e.Address)
                     .ForEach(cd => { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).OccupancyCapabilities = occupancyCapabilities;

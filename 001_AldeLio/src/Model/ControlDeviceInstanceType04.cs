@@ -1,6 +1,5 @@
 using System;
 
-using Helper;
 
 namespace AldeLio.Model
 {
@@ -199,7 +198,7 @@ namespace AldeLio.Model
                     cg.DTR0 = report;
                 });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 // Individual addressing updates every control device whose Address equals
                 // e.Address; duplicates with the same short address all get the value, and no
@@ -265,7 +264,7 @@ namespace AldeLio.Model
                 cg.DTR0 = deadtime;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).
                     ForEach(cd =>
@@ -322,7 +321,7 @@ namespace AldeLio.Model
                 cg.DTR0 = hysteresis;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).
                     ForEach(cd =>
@@ -379,7 +378,7 @@ namespace AldeLio.Model
                 cg.DTR0 = hysteresisMin;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).
                     ForEach(cd =>

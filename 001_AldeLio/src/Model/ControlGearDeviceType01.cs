@@ -97,7 +97,7 @@ namespace AldeLio.Model
 
             // The address types are exclusive. An address type not listed here leaves every gear
             // unchanged and throws nothing.
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                     // Every gear whose address matches is updated, so duplicate addresses all
                     // receive the value. If no gear matches, nothing changes.
@@ -163,7 +163,7 @@ namespace AldeLio.Model
 
             byte msgEmergencyMinLevel = (sender as QueryEmergencyMinLevel).EmergencyMinLevel;
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
@@ -227,7 +227,7 @@ namespace AldeLio.Model
 
             byte msgEmergencyMaxLevel = (sender as QueryEmergencyMaxLevel).EmergencyMaxLevel;
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
@@ -302,7 +302,7 @@ namespace AldeLio.Model
             {
                 case DALITestTiming.FunctionTestDelayTimeMSB:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             // Delay bytes are merged per gear, so gears holding different stored
                             // bytes end up with different 16-bit results.
@@ -355,7 +355,7 @@ namespace AldeLio.Model
                 }
                 case DALITestTiming.FunctionTestDelayTimeLSB:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                             {
@@ -404,7 +404,7 @@ namespace AldeLio.Model
                 }
                 case DALITestTiming.DurationTestDelayTimeMSB:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                             {
@@ -453,7 +453,7 @@ namespace AldeLio.Model
                 }
                 case DALITestTiming.DurationTestDelayTimeLSB:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                             {
@@ -502,7 +502,7 @@ namespace AldeLio.Model
                 }
                 case DALITestTiming.FunctionTestInterval:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                             {
@@ -550,7 +550,7 @@ namespace AldeLio.Model
                 }
                 case DALITestTiming.DurationTestInterval:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                             {
@@ -596,7 +596,7 @@ namespace AldeLio.Model
                 }
                 case DALITestTiming.TestExecutionTimeout:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                             {
@@ -642,7 +642,7 @@ namespace AldeLio.Model
                 }
                 case DALITestTiming.ProlongTime:
                 {
-                    if (e.AddressType == DALIAddressType.Individual)
+                    if (e.AddressType == DALIAddressType.Short)
                     {
                             Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                             {
@@ -715,7 +715,7 @@ namespace AldeLio.Model
 
             byte msgRatedDuration = (sender as QueryRatedDuration).RatedDuration;
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
@@ -772,7 +772,7 @@ namespace AldeLio.Model
 
             byte msgFeatures = (sender as QueryFeatures).Features;
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
@@ -838,7 +838,7 @@ namespace AldeLio.Model
                 cg.DTR0 = msgEmergencyLevel;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
@@ -899,7 +899,7 @@ namespace AldeLio.Model
                 cg.DTR0 = msgProlongTime;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
@@ -961,7 +961,7 @@ namespace AldeLio.Model
                 cg.DTR0 = (byte)((msgTestDelayTime >> 8) & 0xff);
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
@@ -1022,7 +1022,7 @@ namespace AldeLio.Model
                 cg.DTR0 = msgFunctionTestInterval;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
@@ -1089,7 +1089,7 @@ namespace AldeLio.Model
                 cg.DTR0 = msgDurationTestInterval;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
@@ -1159,7 +1159,7 @@ namespace AldeLio.Model
                 cg.DTR0 = msgTestExecutionTimeout;
             });
 
-            if (e.AddressType == DALIAddressType.Individual)
+            if (e.AddressType == DALIAddressType.Short)
             {
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {

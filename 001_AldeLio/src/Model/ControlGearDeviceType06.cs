@@ -176,7 +176,7 @@ namespace AldeLio.Model
             // Only the DTR0 update above takes effect for them.
             switch (e.AddressType)
             {
-                case DALIAddressType.ControlGear:
+                case DALIAddressType.Short:
                     // Selects gears whose short address equals the command address. Several gears
                     // with the same address are all updated.
                     Line.Instance.ControlGears.FindAll(
@@ -322,7 +322,7 @@ namespace AldeLio.Model
 
             switch (e.AddressType)
             {
-                case DALIAddressType.ControlGear:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(
                         new Predicate<ControlGear>(
                             (a) =>

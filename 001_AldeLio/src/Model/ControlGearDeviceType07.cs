@@ -104,7 +104,7 @@ namespace AldeLio.Model
 			// Address types other than the four handled here fall through the switch and leave the
 			// threshold unchanged. DTR0 has already been written by then.
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					// More than one gear can share an address, and each one found is updated.
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
@@ -176,7 +176,7 @@ namespace AldeLio.Model
 			Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = upSwitchOffThreshold);
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
 						if (deviceType07 != null) {
@@ -240,7 +240,7 @@ namespace AldeLio.Model
 			Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = downSwitchOnThreshold);
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
 						if (deviceType07 != null) {
@@ -303,7 +303,7 @@ namespace AldeLio.Model
 			Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = downSwitchOffThreshold);
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
 						if (deviceType07 != null) {
@@ -365,7 +365,7 @@ namespace AldeLio.Model
 			var value = (sender as QueryUpSwitchOnThreshold).UpSwitchOnThreshold;
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					// The lookup result is cast with as and used straight away. Each selected gear
 					// is therefore expected to hold a device type 7 entry.
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
@@ -419,7 +419,7 @@ namespace AldeLio.Model
 			var value = (sender as QueryUpSwitchOffThreshold).UpSwitchOffThreshold;
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).UpSwitchOffThreshold = value;
 						cg.WriteEnableState = false;
@@ -467,7 +467,7 @@ namespace AldeLio.Model
 			var value = (sender as QueryDownSwitchOnThreshold).DownSwitchOnThreshold;
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).DownSwitchOnThreshold = value;
 						cg.WriteEnableState = false;
@@ -515,7 +515,7 @@ namespace AldeLio.Model
 			var value = (sender as QueryDownSwitchOffThreshold).DownSwitchOffThreshold;
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).DownSwitchOffThreshold = value;
 						cg.WriteEnableState = false;
@@ -564,7 +564,7 @@ namespace AldeLio.Model
 			var value = (sender as QueryGearType).GearType;
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).GearType = value;
 						cg.WriteEnableState = false;
@@ -613,7 +613,7 @@ namespace AldeLio.Model
 			var value = (sender as QueryFeatures).Features;
 			
 			switch (e.AddressType) {
-				case DALIAddressType.Singlecast:
+				case DALIAddressType.Short:
 					Line.Instance.ControlGears.FindAll(a => (a.Address == e.Address)).ForEach(cg => {
 						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).Features = value;
 						cg.WriteEnableState = false;

@@ -124,7 +124,7 @@ namespace AldeLio.Model
             // An address type without a case updates only the data registers.
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     // All gears with this short address are updated, so duplicate addresses on the
                     // line all change.
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
@@ -189,7 +189,7 @@ namespace AldeLio.Model
             });
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).TemporaryColourTemperature = temporaryColourTemperature;
@@ -246,7 +246,7 @@ namespace AldeLio.Model
             });
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).AutomaticActivation = automaticActivation;
@@ -307,7 +307,7 @@ namespace AldeLio.Model
             });
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         // 0 means working coolest, 1 working warmest, 2 physical coolest and 3
@@ -426,7 +426,7 @@ namespace AldeLio.Model
 
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         var controlGearDeviceType08 = (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08);
@@ -479,7 +479,7 @@ namespace AldeLio.Model
 
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         var controlGearDeviceType08 = (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08);
@@ -538,7 +538,7 @@ namespace AldeLio.Model
 
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         var controlGearDeviceType08 = (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08);
@@ -607,7 +607,7 @@ namespace AldeLio.Model
             });
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         // 2 means current, 128 working coolest, 129 physical coolest, 130 working
@@ -759,7 +759,7 @@ namespace AldeLio.Model
             });
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).PowerOnColourTemperature = value;
@@ -822,7 +822,7 @@ namespace AldeLio.Model
             });
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).SystemFailureColourTemperature = value;
@@ -893,7 +893,7 @@ namespace AldeLio.Model
             });
             switch (e.AddressType)
             {
-                case DALIAddressType.ShortAddress:
+                case DALIAddressType.Short:
                     Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).Scenes[sceneId] = value;

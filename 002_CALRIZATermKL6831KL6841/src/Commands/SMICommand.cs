@@ -351,16 +351,16 @@ namespace CALRIZATermKL6831KL6841.Commands
 
             // Bit 4 marks individual addressing, bit 5 a read, bit 6 standard response format, and
             // bit 7 is always cleared.
-            tmpByteArray[0] = Helper.SetBitValue(tmpByteArray[0],
+            tmpByteArray[0] = CALRIZATermKL6831KL6841.Helper.SetBitValue(tmpByteArray[0],
                 4, AddressType == SMIAddressType.Address);
 
-            tmpByteArray[0] = Helper.SetBitValue(tmpByteArray[0],
+            tmpByteArray[0] = CALRIZATermKL6831KL6841.Helper.SetBitValue(tmpByteArray[0],
                 5, this.CommandType == 
                                         SMICommandType.Read);
-            tmpByteArray[0] = Helper.SetBitValue(tmpByteArray[0],
+            tmpByteArray[0] = CALRIZATermKL6831KL6841.Helper.SetBitValue(tmpByteArray[0],
                 6, this.ResponseFormat ==
                                         SMIResponseFormat.Standard);
-            tmpByteArray[0] = Helper.SetBitValue(tmpByteArray[0],
+            tmpByteArray[0] = CALRIZATermKL6831KL6841.Helper.SetBitValue(tmpByteArray[0],
                 7, false);
             // 2. build the MMS- address word (B7..B0)
             //    block 0
@@ -420,20 +420,20 @@ namespace CALRIZATermKL6831KL6841.Commands
                         nextIdByte += 3;
                         break;
                     case 0x40:
-                        tmpByteArray[2] =
+                        tmpByteArray[nextIdByte] =
                             (byte)((this.Parameters[1] & 0xFF00) >> 8);
-                        tmpByteArray[3] =
+                        tmpByteArray[nextIdByte + 1] =
                             (byte)(this.Parameters[1] & 0xFF);
                         nextIdByte += 4;
                         break;
                     case 0x60:
-                        tmpByteArray[2] =
+                        tmpByteArray[nextIdByte] =
                             (byte)((this.Parameters[1] & 0xFF000000) >> 24);
-                        tmpByteArray[3] =
+                        tmpByteArray[nextIdByte + 1] =
                             (byte)((this.Parameters[1] & 0xFF0000) >> 16);
-                        tmpByteArray[4] =
+                        tmpByteArray[nextIdByte + 2] =
                             (byte)((this.Parameters[1] & 0xFF00) >> 8);
-                        tmpByteArray[5] =
+                        tmpByteArray[nextIdByte + 3] =
                             (byte)(this.Parameters[1] & 0xFF);
                         nextIdByte += 6;
                         break;
@@ -460,20 +460,20 @@ namespace CALRIZATermKL6831KL6841.Commands
                         nextIdByte += 3;
                         break;
                     case 0x40:
-                        tmpByteArray[2] =
+                        tmpByteArray[nextIdByte] =
                             (byte)((this.Parameters[2] & 0xFF00) >> 8);
-                        tmpByteArray[3] =
+                        tmpByteArray[nextIdByte + 1] =
                             (byte)(this.Parameters[2] & 0xFF);
                         nextIdByte += 4;
                         break;
                     case 0x60:
-                        tmpByteArray[2] =
+                        tmpByteArray[nextIdByte] =
                             (byte)((this.Parameters[2] & 0xFF000000) >> 24);
-                        tmpByteArray[3] =
+                        tmpByteArray[nextIdByte + 1] =
                             (byte)((this.Parameters[2] & 0xFF0000) >> 16);
-                        tmpByteArray[4] =
+                        tmpByteArray[nextIdByte + 2] =
                             (byte)((this.Parameters[2] & 0xFF00) >> 8);
-                        tmpByteArray[5] =
+                        tmpByteArray[nextIdByte + 3] =
                             (byte)(this.Parameters[2] & 0xFF);
                         nextIdByte += 6;
                         break;

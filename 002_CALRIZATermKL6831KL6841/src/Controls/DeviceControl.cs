@@ -7,6 +7,7 @@ namespace CALRIZATermKL6831KL6841.Controls
     using System;
     using System.ComponentModel;
     using System.Windows.Forms;
+    using LongProcessChangedEventArgs = AldeLio.Controls.LongProcessChangedEventArgs;
 
     /// <summary>
     /// User Control for every connected device.
@@ -17,6 +18,11 @@ namespace CALRIZATermKL6831KL6841.Controls
         /// The event handler for LongProcessChanged Event.
         /// </summary>
         public event EventHandler<LongProcessChangedEventArgs> LongProcessChanged;
+
+        /// <summary>
+        /// Raised after the drive took a new address.
+        /// </summary>
+        public event EventHandler<AddressChangedEventArgs> AddressChanged;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DeviceControl"/> class.
@@ -44,6 +50,8 @@ namespace CALRIZATermKL6831KL6841.Controls
             commands.AddressType = SMIAddressType.Address;
             commands.Address = device.Address;
             commands.AddressOption = 0;
+            // A command of the panel runs while the panel disables itself (not this control).
+            commands.EnabledChanged += (sender, e) => { if (Enabled) OnLongProcessChanged(new LongProcessChangedEventArgs(!commands.Enabled)); };
         }
 
         /// <summary>
@@ -74,6 +82,68 @@ namespace CALRIZATermKL6831KL6841.Controls
         }
 
         /// <summary>
+        /// Raises the <see cref="E:AddressChanged" /> event.
+        /// </summary>
+        /// <param name="e">The <see cref="AddressChangedEventArgs"/> instance containing the event data.</param>
+        protected virtual void OnAddressChanged(AddressChangedEventArgs e)
+        {
+            AddressChanged?.Invoke(this, e);
+        }
+
+        /// <summary>
+        /// Writes the entered address (0..15, not used by another drive of the list) to the drive,
+        /// addressed by its slave id.
+        /// </summary>
+        private void ButtonChangeAddress_Click(object sender, EventArgs e)
+        {
+            byte newAddress;
+            if (!byte.TryParse(textBoxNewAddress.Text, out newAddress) || newAddress > 15)
+            {
+                MessageBox.Show(Resources.InputError0_15, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (Line.Instance.Devices.Exists(d => d != Device && d.Address == newAddress))
+            {
+                MessageBox.Show(string.Format("{0} (A{1}).", Resources.AddressEnteredSeveralTimes, newAddress), Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            try
+            {
+                Enabled = false;
+                OnLongProcessChanged(new LongProcessChangedEventArgs(true));
+                var slaveAddrWrite = new CALRIZATermKL6831KL6841.Commands.SlaveAddrWrite(TerminalInfo, DeviceCommunicationInterface)
+                {
+                    AddressType = SMIAddressType.SlaveId,
+                    Address = Device.SlaveId,
+                    NewAddress = newAddress
+                };
+                slaveAddrWrite.Execute();
+
+                if (slaveAddrWrite.Response == SMISlaveResponse.NACK)
+                {
+                    MessageBox.Show(Resources.NACKSlaveResponse, Resources.ExecutingSMICommand, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                byte oldAddress = Device.Address;
+                Device.Address = newAddress;
+                OnAddressChanged(new AddressChangedEventArgs(oldAddress, newAddress));
+            }
+            catch (ApplicationException ex)      //SMI Exception
+            {
+                MessageBox.Show(ex.Message, Resources.ErrorChangeAddress, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)                 //Other Exception
+            {
+                MessageBox.Show(ex.ToString(), Resources.ErrorChangeAddress, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                Enabled = true;
+                OnLongProcessChanged(new LongProcessChangedEventArgs(false));
+            }
+        }
+
+        /// <summary>
         /// Initializes the language for this user control with the Resource files.
         /// </summary>
         private void InitializeLanguage()
@@ -87,9 +157,12 @@ namespace CALRIZATermKL6831KL6841.Controls
                 groupBoxDeviceInfos.Text = Resources.DeviceInfos;
                 labelAddress.Text = Resources.Address;
                 labelManufacturerCode.Text = Resources.ManufacturerCode;
+                labelNewAddress.Text = Resources.NewAddress;
+                buttonChangeAddress.Text = Resources.ChangeAddresses;
 
                 // Device Infos
                 textBoxAddress.Text = string.Format("{0}", Device.Address);
+                textBoxNewAddress.Text = textBoxAddress.Text;
                 textBoxSlaveIdDec.Text = string.Format("{0}", Device.SlaveId);
                 // Hex form has no padding or fixed width, e.g. SlaveId 255 shows as "0xFF" and 10
                 // as "0xA".
@@ -189,6 +262,9 @@ namespace CALRIZATermKL6831KL6841.Controls
             labelManufacturerCode = new System.Windows.Forms.Label();
             labelSlaveId = new System.Windows.Forms.Label();
             labelAddress = new System.Windows.Forms.Label();
+            labelNewAddress = new System.Windows.Forms.Label();
+            textBoxNewAddress = new System.Windows.Forms.TextBox();
+            buttonChangeAddress = new System.Windows.Forms.Button();
             groupBoxCommands.SuspendLayout();
             groupBoxDeviceInfos.SuspendLayout();
             SuspendLayout();
@@ -222,6 +298,9 @@ namespace CALRIZATermKL6831KL6841.Controls
             groupBoxDeviceInfos.Controls.Add(labelManufacturerCode);
             groupBoxDeviceInfos.Controls.Add(labelSlaveId);
             groupBoxDeviceInfos.Controls.Add(labelAddress);
+            groupBoxDeviceInfos.Controls.Add(labelNewAddress);
+            groupBoxDeviceInfos.Controls.Add(textBoxNewAddress);
+            groupBoxDeviceInfos.Controls.Add(buttonChangeAddress);
             groupBoxDeviceInfos.Location = new System.Drawing.Point(3, 3);
             groupBoxDeviceInfos.Name = "groupBoxDeviceInfos";
             groupBoxDeviceInfos.Size = new System.Drawing.Size(867, 97);
@@ -314,6 +393,31 @@ namespace CALRIZATermKL6831KL6841.Controls
             labelAddress.TabIndex = 8;
             labelAddress.Text = "Address:";
             // 
+            // labelNewAddress
+            // 
+            labelNewAddress.AutoSize = true;
+            labelNewAddress.Location = new System.Drawing.Point(426, 61);
+            labelNewAddress.Name = "labelNewAddress";
+            labelNewAddress.TabIndex = 31;
+            labelNewAddress.Text = "New Address:";
+            // 
+            // textBoxNewAddress
+            // 
+            textBoxNewAddress.Location = new System.Drawing.Point(565, 58);
+            textBoxNewAddress.MaxLength = 2;
+            textBoxNewAddress.Name = "textBoxNewAddress";
+            textBoxNewAddress.Size = new System.Drawing.Size(60, 22);
+            textBoxNewAddress.TabIndex = 32;
+            // 
+            // buttonChangeAddress
+            // 
+            buttonChangeAddress.Location = new System.Drawing.Point(631, 56);
+            buttonChangeAddress.Name = "buttonChangeAddress";
+            buttonChangeAddress.Size = new System.Drawing.Size(227, 26);
+            buttonChangeAddress.TabIndex = 33;
+            buttonChangeAddress.Text = "Change Address";
+            buttonChangeAddress.Click += new System.EventHandler(ButtonChangeAddress_Click);
+            // 
             // DeviceControl
             // 
             AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
@@ -394,6 +498,13 @@ namespace CALRIZATermKL6831KL6841.Controls
         /// The textBoxSlaveIdHex.
         /// </summary>
         private TextBox textBoxSlaveIdHex;
+
+        /// <summary>
+        /// The labelNewAddress, textBoxNewAddress and buttonChangeAddress.
+        /// </summary>
+        private Label labelNewAddress;
+        private TextBox textBoxNewAddress;
+        private Button buttonChangeAddress;
 
         #endregion
     }

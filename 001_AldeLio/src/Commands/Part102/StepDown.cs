@@ -4,7 +4,6 @@ using BKDCCOMLib;
 
 using AldeLio.Properties;
 using AldeLio.Terminal;
-using AldeLio.Terminal.Documents;
 
 namespace AldeLio.Commands.Part102
 {

@@ -1,4 +1,3 @@
-using AldeLio.Network;
 using AldeLio.Properties;
 using AldeLio.Terminal;
 using System;

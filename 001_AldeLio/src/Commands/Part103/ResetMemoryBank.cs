@@ -1,5 +1,4 @@
 using AldeLio.Commands.Part102;
-using AldeLio.Network;
 using AldeLio.Properties;
 using AldeLio.Terminal;
 using System;

@@ -1,5 +1,4 @@
 using AldeLio.Commands.Part102;
-using AldeLio.Network;
 using AldeLio.Terminal;
 using AldeLio.Properties;
 using System;

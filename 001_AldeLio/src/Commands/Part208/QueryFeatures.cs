@@ -2,8 +2,6 @@ namespace AldeLio.Commands.Part208
 {
 	using System;
 	using AldeLio.Commands.Part102;
-	using AldeLio.Commands.Part255;
-	using AldeLio.Devices;
 	using AldeLio.Terminal;
 
 	/// <summary>

@@ -3,8 +3,6 @@ namespace AldeLio.Commands.Part209
 	using System;
 	using System.Linq;
 	using AldeLio.Commands.Part102;
-	using AldeLio.Commands.Part255;
-	using AldeLio.Devices;
 	using AldeLio.Terminal;
 
 	/// <summary>

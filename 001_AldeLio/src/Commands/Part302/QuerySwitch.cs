@@ -2,7 +2,6 @@ using System;
 
 using BKDCCOMLib;
 
-using AldeLio.Common;
 using AldeLio.Properties;
 using AldeLio.Terminal;
 

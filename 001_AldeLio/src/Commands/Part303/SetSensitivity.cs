@@ -3,7 +3,6 @@ using System;
 using BKDCCOMLib;
 
 using AldeLio.Commands.Part103;
-using AldeLio.Common;
 using AldeLio.Properties;
 using AldeLio.Terminal;
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace CALRIZATermKL6831KL6841.Controls
+namespace AldeLio.Controls
 {
     /// <summary>
     /// Event data raised when a long-running process starts or ends.
