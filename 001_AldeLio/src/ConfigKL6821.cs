@@ -331,12 +331,13 @@ namespace AldeLio
                     linkLabelProductDatabase.Text = Properties.Resources.ProductDatabase;
                     linkLabelProductDatabase.Links.Clear();
                     LinkLabel.Link itemDevice = new LinkLabel.Link();
+                    // Added first: the link needs its label before Start and Length are set.
+                    linkLabelProductDatabase.Links.Add(itemDevice);
                     itemDevice.LinkData = "https://www.dali-alliance.org/products/4844/kl6821-dali-dali-2-multi-master-and-power-supply";
                     // The link covers the whole localized text. Start and Length must be set again
                     // whenever the text changes length.
                     itemDevice.Length = linkLabelProductDatabase.Text.Length;
                     itemDevice.Start = 0;
-                    linkLabelProductDatabase.Links.Add(itemDevice);
                 }
                 catch
                 {
@@ -348,6 +349,8 @@ namespace AldeLio
                     linkLabelProduct.Text = Properties.Resources.ProductInformation;
                     linkLabelProduct.Links.Clear();
                     LinkLabel.Link itemDevice = new LinkLabel.Link();
+                    // Added first: the link needs its label before Start and Length are set.
+                    linkLabelProduct.Links.Add(itemDevice);
                     // Only German (7) gets the German product page. Every other id opens the
                     // English one.
                     itemDevice.LinkData = (languageId == 7 ? // EnglishId = 0, GermanId = 7
@@ -355,7 +358,6 @@ namespace AldeLio
                         "https://www.vendor.example/en-en/products/i-o/bus-terminals/kl6xxx-communication/kl6821.html");
                     itemDevice.Length = linkLabelProduct.Text.Length;
                     itemDevice.Start = 0;
-                    linkLabelProduct.Links.Add(itemDevice);
                 }
                 catch
                 {
