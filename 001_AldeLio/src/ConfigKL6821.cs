@@ -1723,7 +1723,7 @@ namespace AldeLio
                                     links.SelectedImageIndex = 1;
                                     break;
                                 case 0x03:
-                                    links.Text = string.Format("{0} DT{1}", Properties.Resources.DischargeLamp, deviceType.DeviceType);
+                                    links.Text = string.Format("{0} DT{1}", Properties.Resources.LowVoltageHalogenLamp, deviceType.DeviceType);
                                     links.ImageIndex = 5;
                                     links.SelectedImageIndex = 5;
                                     break;

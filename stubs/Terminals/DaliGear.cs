@@ -73,7 +73,7 @@ namespace Standin
             [Key(7, 0xE4)] = g => g.vars[Key(7, 0xF5)] = g.dtr0,       // ... DOWN SWITCH-OFF
             // 209 colour control (colour temperature): colour value selector 2 = Tc, 0x80-0x83 limits,
             // 0xC2 temporary Tc, 0xE2 report Tc; 0x100 + part 102 query = colour stored with that level
-            [Key(8, 0xE2)] = g => g.Copy(Key(8, 0xFA, 0xC2), Key(8, 0xFA, 2)),    // ACTIVATE
+            [Key(8, 0xE2)] = g => { if (g.Get(Key(8, 0xFA, 0xC2)) != 0xFFFF) g.Copy(Key(8, 0xFA, 0xC2), Key(8, 0xFA, 2)); }, // ACTIVATE (MASK: no change)
             [Key(8, 0xE7)] = g => g.vars[Key(8, 0xFA, 0xC2)] = g.dtr1 << 8 | g.dtr0, // SET TEMPORARY COLOUR TEMPERATURE
             [Key(8, 0xE8)] = g => g.Step(-1, 0x80),                                 // COLOUR TEMPERATURE STEP COOLER
             [Key(8, 0xE9)] = g => g.Step(1, 0x82),                                  // COLOUR TEMPERATURE STEP WARMER
@@ -302,8 +302,8 @@ namespace Standin
         {
             if (types.Contains(8) && (opcode == 0xA3 || opcode == 0xA4 || (opcode >= 0xB0 && opcode <= 0xBF)))
             {
-                // part 209: the colour stored with the level becomes the report colour
-                Copy(Key(8, 0xFA, 0x100 | opcode), Key(8, 0xFA, 0xE2));
+                // part 209: the colour stored with the level becomes the report colour (none stored: MASK)
+                vars[Key(8, 0xFA, 0xE2)] = Get(Key(8, 0xFA, 0x100 | opcode)) ?? 0xFFFF;
             }
             switch (opcode)
             {

@@ -26,7 +26,7 @@ namespace AldeLio.Controls
 
             labelAddresses.AutoSize = true;
             labelAddresses.Location = new Point(12, 15);
-            labelAddresses.Text = Properties.Resources.Address + " (0-63, 1,3-7):";
+            labelAddresses.Text = Properties.Resources.Address + " (0-63, e.g. 1,3-7):";
             textBoxAddresses.Bounds = new Rectangle(12, 35, 316, 20);
             textBoxAddresses.Text = "0-63";
             buttonOK.Bounds = new Rectangle(172, 70, 75, 25);

@@ -1099,6 +1099,7 @@ namespace AldeLio.Controls
                 command.Execute();
 
                 item.value = command.DimmingCurve;
+                this.ControlGearDT4Model.DimmingCurve = command.DimmingCurve;
             }
             catch
             {
