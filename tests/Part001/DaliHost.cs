@@ -44,6 +44,9 @@ namespace Tests.Part001
 
         internal DialogResult Answer { get; set; } = DialogResult.OK;
 
+        /// <summary>The address list that an <see cref="AddressFilterDialog"/> gets.</summary>
+        internal string FilterAddresses { get; set; } = "0-9";
+
         internal List<string> Messages { get; } = new List<string>();
 
         internal static T Find<T>(Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
@@ -104,6 +107,11 @@ namespace Tests.Part001
                     TextBox[] boxes = dialog.Controls.OfType<TextBox>().ToArray();
                     boxes[0].Text = ScanGears;
                     boxes[1].Text = ScanDevices;
+                    ((Button)dialog.AcceptButton).PerformClick();
+                }
+                else if (dialog is AddressFilterDialog)
+                {
+                    dialog.Controls.OfType<TextBox>().Single().Text = FilterAddresses;
                     ((Button)dialog.AcceptButton).PerformClick();
                 }
                 else

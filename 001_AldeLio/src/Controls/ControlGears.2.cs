@@ -171,7 +171,7 @@ namespace AldeLio.Controls
                             {
                                 command = new AldeLio.Commands.Part102.SetFadeRate (this.TerminalInfo,
                                                                                            this.DeviceCommunicationInterface);
-                                (command as AldeLio.Commands.Part102.SetFadeRate).FadeRate = (DALIFadeRate)this.comboBoxSetValue.SelectedIndex;
+                                (command as AldeLio.Commands.Part102.SetFadeRate).FadeRate = (DALIFadeRate)(this.comboBoxSetValue.SelectedIndex + 1);
                                 command.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(AldeLio.Model.ControlGear.OnSetFadeRate);
                             }
                             catch

@@ -162,7 +162,8 @@ namespace AldeLio.Controls
             // 
             this.tabControlControlGears.Controls.AddRange(new Control[] {
                 this.tabPageCommands, this.tabPageAddressing, this.tabPageGroups, this.tabPageScenes });
-            this.tabControlControlGears.Dock = DockStyle.Fill;
+            // Fixed bounds as in the other views: a docked tab control is never laid out under Mono and keeps its default size.
+            this.tabControlControlGears.Bounds = new Rectangle(5, 0, 1195, 854);
             this.tabControlControlGears.SelectedIndexChanged += new System.EventHandler(this.TabControlControlGears_SelectedIndexChanged);
             this.tabControlControlGears.Selecting += new TabControlCancelEventHandler(this.TabControlControlGears_Selecting);
             // 

@@ -441,15 +441,14 @@ namespace AldeLio.Controls
                 {
                     for (byte address = 0; address <= 63; address++)
                     {
-                        // Unlike the groups page, scenes are placed by list position: entry N is
-                        // drawn in row N regardless of its Address. Rows beyond the list length
-                        // are shown as unused.
-                        if (ControlGearsModel.Count > address)
+                        // As on the groups page, each gear's scenes are drawn in the row of its
+                        // Address. Rows without a gear are shown as unused.
+                        if (ControlGearsModel.Exists(cg => cg.Address == address))
                         {
                             for(byte scene = 0; scene <= 15; scene++)                            
                             {
                                 // Scenes must hold at least 16 entries, indexed 0 to 15.
-                                DisplayScene(address, scene, ControlGearsModel[address].Scenes[scene], false);
+                                DisplayScene(address, scene, ControlGearsModel.Find(cg => cg.Address == address).Scenes[scene], false);
                             }
                         }
                         else
