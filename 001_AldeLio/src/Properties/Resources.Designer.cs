@@ -58,6 +58,24 @@ namespace AldeLio.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Active Energy.
+        /// </summary>
+        internal static string ActiveEnergy {
+            get {
+                return ResourceManager.GetString("ActiveEnergy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Active Power.
+        /// </summary>
+        internal static string ActivePower {
+            get {
+                return ResourceManager.GetString("ActivePower", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Address.
         /// </summary>
         internal static string Address {
@@ -135,6 +153,24 @@ namespace AldeLio.Properties {
         internal static string AddressType {
             get {
                 return ResourceManager.GetString("AddressType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Apparent Energy.
+        /// </summary>
+        internal static string ApparentEnergy {
+            get {
+                return ResourceManager.GetString("ApparentEnergy", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Apparent Power.
+        /// </summary>
+        internal static string ApparentPower {
+            get {
+                return ResourceManager.GetString("ApparentPower", resourceCulture);
             }
         }
         
@@ -1049,6 +1085,15 @@ namespace AldeLio.Properties {
         internal static string LightSensor {
             get {
                 return ResourceManager.GetString("LightSensor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loadside.
+        /// </summary>
+        internal static string Loadside {
+            get {
+                return ResourceManager.GetString("Loadside", resourceCulture);
             }
         }
         
