@@ -293,7 +293,7 @@ namespace CALRIZATermKL6831KL6841
             Model.Line.Instance.Devices.Sort((d1, d2) => d1.Address.CompareTo(d2.Address));
             foreach (Model.Device device in Model.Line.Instance.Devices)
             {
-                TreeNode node = devices.Nodes.Add("Device", string.Format("A{0} - {1}: 0x{2:X8}", device.Address, Resources.SlaveId, device.SlaveId));
+                TreeNode node = devices.Nodes.Add("Device", string.Format("A{0} - 0x{1:X8}", device.Address, device.SlaveId));
                 node.Tag = device;
                 if (device == selected)
                     treeViewDevices.SelectedNode = node;
