@@ -85,7 +85,7 @@ namespace Standin
         }
 
         /// <summary>Short address 0..63, 255 = none.</summary>
-        public byte ShortAddress { get; private set; }
+        public byte ShortAddress { get; internal set; }
 
         public int RandomAddress { get; private set; }
 
@@ -112,6 +112,8 @@ namespace Standin
                 return banks.TryGetValue(bank, out byte[] bytes) && offset < bytes.Length ? bytes[offset] : (int?)null;
             }
         }
+
+        internal int Randomise() => RandomAddress = Random.Next(0xFFFFFF);
 
         /// <summary>Runs one 24-bit frame on all devices; the first answer wins (null = no answer).</summary>
         internal static int? Execute(IList<DaliDevice> devices, byte address, byte instance, byte opcode)
@@ -231,15 +233,15 @@ namespace Standin
                 case 0x00: // TERMINATE
                     initialised = withdrawn = false;
                     break;
-                case 0x01: // INITIALISE: 0 all, 0xFF without short address, else (A << 1) | 1
-                    if (data == 0 || (data == 0xFF ? ShortAddress == 0xFF : data == (ShortAddress << 1 | 1)))
+                case 0x01: // INITIALISE (part 103): 0xFF all, else the short address
+                    if (data == 0xFF || data == ShortAddress)
                     {
                         initialised = true;
                         withdrawn = false;
                     }
                     break;
                 case 0x02: // RANDOMISE
-                    RandomAddress = initialised ? Random.Next(0xFFFFFF) : RandomAddress;
+                    RandomAddress = initialised ? Randomise() : RandomAddress;
                     break;
                 case 0x03: // COMPARE
                     return initialised && !withdrawn && RandomAddress <= search ? 0xFF : (int?)null;

@@ -1,6 +1,7 @@
 // Stand-in for the KL6821 DALI terminal: answers the handshakes of its process image (DALI frames,
 // terminal parameters, random addressing) at once and runs the frames on the simulated bus of the
 // bus file (control gears: DaliGear, control devices: DaliDevice).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
@@ -120,17 +121,23 @@ namespace Standin
             return status;
         }
 
-        /// <summary>Random addressing by the terminal: OUT[0] = flags (0x01 new installation) | start address &lt;&lt; 8.</summary>
+        /// <summary>
+        /// Random addressing by the terminal: OUT[0] = flags (0x01 new installation) | start address &lt;&lt; 8;
+        /// with frame type 3 (24 bit) in CW bits 8-10 it addresses the control devices, else the gears.
+        /// </summary>
         private void Addressing()
         {
             int flags = Output(0) & 0xFF, next = Output(0) >> 8, count = 0, error = 0;
+            List<(Func<int> ShortAddress, Action<int> Set, Func<int> Randomise)> units = ((ControlWord >> 8) & 7) == 3
+                ? devices.Select(d => ((Func<int>)(() => d.ShortAddress), (Action<int>)(a => d.ShortAddress = (byte)a), (Func<int>)d.Randomise)).ToList()
+                : gears.Select(g => ((Func<int>)(() => g.ShortAddress), (Action<int>)(a => g.ShortAddress = a), (Func<int>)g.Randomise)).ToList();
             if ((flags & 0x01) != 0)
             {
-                gears.ForEach(g => g.ShortAddress = 255);
+                units.ForEach(u => u.Set(255));
             }
-            foreach (DaliGear gear in gears.Where(g => g.ShortAddress == 255).OrderBy(g => g.Randomise()).ToList())
+            foreach (var unit in units.Where(u => u.ShortAddress() == 255).OrderBy(u => u.Randomise()).ToList())
             {
-                while (next < 64 && gears.Any(g => g.ShortAddress == next))
+                while (next < 64 && units.Any(u => u.ShortAddress() == next))
                 {
                     next++;
                 }
@@ -139,7 +146,7 @@ namespace Standin
                     error = 224; // no free short address
                     break;
                 }
-                gear.ShortAddress = next++;
+                unit.Set(next++);
                 count++;
             }
             SetInput(0, (ushort)(error != 0 ? 0x0800 | error : 0x0400 | count));

@@ -112,7 +112,7 @@ namespace AldeLio.Controls
                     this.linkLabelGTIN.Links.Clear();
                     // The link spans the whole label text and opens the registry search for the
                     // mapped GTIN.
-                    this.linkLabelGTIN.Links.Add(new LinkLabel.Link { LinkData = string.Format("https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={0}&family_products[]=&Default-submit=Search", MappGTIN(this.ControlDeviceModel.GTIN)), Length = this.linkLabelGTIN.Text.Length, Start = 0 });
+                    this.linkLabelGTIN.Links.Add(0, this.linkLabelGTIN.Text.Length, string.Format("https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={0}&family_products[]=&Default-submit=Search", MappGTIN(this.ControlDeviceModel.GTIN)));
                 }
                 catch
                 {
@@ -165,7 +165,7 @@ namespace AldeLio.Controls
                     {
                         this.linkLabelGTIN.Text = string.Format("{0}", this.ControlDeviceModel.GTIN);
                         this.linkLabelGTIN.Links.Clear();
-                        this.linkLabelGTIN.Links.Add(new LinkLabel.Link { LinkData = string.Format("https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={0}&family_products[]=&Default-submit=Search", MappGTIN(this.ControlDeviceModel.GTIN)), Length = this.linkLabelGTIN.Text.Length, Start = 0 });
+                        this.linkLabelGTIN.Links.Add(0, this.linkLabelGTIN.Text.Length, string.Format("https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={0}&family_products[]=&Default-submit=Search", MappGTIN(this.ControlDeviceModel.GTIN)));
                     }
                 }
                 catch
@@ -462,7 +462,7 @@ namespace AldeLio.Controls
 
                     this.linkLabelGTIN.Text = string.Format("{0}", ControlDeviceModel.GTIN);
                     this.linkLabelGTIN.Links.Clear();
-                    this.linkLabelGTIN.Links.Add(new LinkLabel.Link { LinkData = string.Format("https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={0}&family_products[]=&Default-submit=Search", MappGTIN(this.ControlDeviceModel.GTIN)), Length = this.linkLabelGTIN.Text.Length, Start = 0 });
+                    this.linkLabelGTIN.Links.Add(0, this.linkLabelGTIN.Text.Length, string.Format("https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={0}&family_products[]=&Default-submit=Search", MappGTIN(this.ControlDeviceModel.GTIN)));
                 }
             }
             catch
