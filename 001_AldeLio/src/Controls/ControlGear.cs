@@ -361,12 +361,7 @@ namespace AldeLio.Controls
 
             linkLabelGTIN.Text = $"{ControlGearModel.GTIN}";
             linkLabelGTIN.Links.Clear();
-            linkLabelGTIN.Links.Add(new LinkLabel.Link
-            {
-                LinkData = $"https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={ControlGearModel.GTIN}&family_products[]=&Default-submit=Search",
-                Length = linkLabelGTIN.Text.Length,
-                Start = 0
-            });
+            linkLabelGTIN.Links.Add(0, linkLabelGTIN.Text.Length, $"https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={ControlGearModel.GTIN}&family_products[]=&Default-submit=Search");
         }
 
         /// <summary>
@@ -772,12 +767,7 @@ namespace AldeLio.Controls
                     // inserted into the query string of the public product search.
                     linkLabelGTIN.Text = $"{ControlGearModel.GTIN}";
                     linkLabelGTIN.Links.Clear();
-                    linkLabelGTIN.Links.Add(new LinkLabel.Link
-                    {
-                        LinkData = $"https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={ControlGearModel.GTIN}&family_products[]=&Default-submit=Search",
-                        Length = linkLabelGTIN.Text.Length,
-                        Start = 0
-                    });
+                    linkLabelGTIN.Links.Add(0, linkLabelGTIN.Text.Length, $"https://www.dali-alliance.org/products?Default_submitted=1&family_products[]=&registered[]=&obsolete[]=&gtin={ControlGearModel.GTIN}&family_products[]=&Default-submit=Search");
                 }
             }
             catch
