@@ -593,6 +593,7 @@ namespace AldeLio.Controls
             this.dataGridViewParameters.MultiSelect = false;
             this.dataGridViewParameters.Name = "dataGridViewParameters";
             this.dataGridViewParameters.RowHeadersWidth = 51;
+            this.dataGridViewParameters.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewParameters.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
@@ -916,6 +917,7 @@ namespace AldeLio.Controls
             this.dataGridViewMemoryBank.MultiSelect = false;
             this.dataGridViewMemoryBank.Name = "dataGridViewMemoryBank";
             this.dataGridViewMemoryBank.RowHeadersWidth = 51;
+            this.dataGridViewMemoryBank.ContextMenuStrip = this.contextMenuStripMemoryBankOffset;
             this.dataGridViewMemoryBank.RowTemplate.ContextMenuStrip = this.contextMenuStripMemoryBankOffset;
             this.dataGridViewMemoryBank.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewMemoryBank.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;

@@ -36,6 +36,8 @@ namespace AldeLio.Controls
         private void ContextMenuStripMemoryBankOffset_Opening(object sender, CancelEventArgs e)
         {
             if (!(sender is ContextMenuStrip)) return;
+            // The menu also sits on the grid itself (see the designer), so it can open while the grid has no rows.
+            if (dataGridViewMemoryBank.CurrentRow == null) { e.Cancel = true; return; }
 
             ContextMenuStrip csmal = (ContextMenuStrip)sender;
             csmal.Items[0].Text = Properties.Resources.ReadValue;
