@@ -14,18 +14,18 @@ namespace Tests.Part001
             using (DaliHost host = new DaliHost { ScanGears = "1" })
             {
                 Control view = Open(host, 1, 0, out DaliGear gear);
-                Click(view, "buttonRecallMaxLevel");
-                Click(view, "buttonStepDown");
+                DaliHost.Click(view, "buttonRecallMaxLevel");
+                DaliHost.Click(view, "buttonStepDown");
                 Assert.Equal(253, gear.Variable("ActualLevel"));
                 DaliHost.Find<ComboBox>(view, "comboBoxScene").SelectedIndex = 1;
-                Click(view, "buttonGoToScene");
-                Click(view, "buttonRead");
+                DaliHost.Click(view, "buttonGoToScene");
+                DaliHost.Click(view, "buttonRead");
                 Assert.Equal("100 (0x64)", DaliHost.Find<TextBox>(view, "textBoxActualLevel").Text);
                 Assert.Equal("2.0", DaliHost.Find<TextBox>(view, "textBoxVersion").Text);
                 Assert.Equal("FALSE", DaliHost.Find<TextBox>(view, "textBoxLampFailure").Text);
                 long gtin = Enumerable.Range(3, 6).Aggregate(0L, (n, offset) => n << 8 | (long)gear.Memory(0, offset));
                 Assert.Equal(gtin.ToString(), DaliHost.Find<LinkLabel>(view, "linkLabelGTIN").Text);
-                Click(view, "buttonOff");
+                DaliHost.Click(view, "buttonOff");
                 Assert.Equal(0, gear.Variable("ActualLevel"));
                 Assert.Empty(host.Messages);
             }
@@ -44,7 +44,7 @@ namespace Tests.Part001
                 max.Cells[1].Value = "200";
                 powerOn.Cells[1].Value = "100";
                 fadeRate.Cells[1].Value = ((DataGridViewComboBoxCell)fadeRate.Cells[1]).Items[9]; // fade rate 10
-                Click(view, "buttonWriteParameters");
+                DaliHost.Click(view, "buttonWriteParameters");
                 Assert.Equal(new int?[] { 200, 100, 10 }, new[] { "MaxLevel", "PowerOnLevel", "FadeRate" }.Select(gear.Variable));
 
                 DataGridViewRow min = Row(view, grid, "rowMinLevel");
@@ -69,18 +69,18 @@ namespace Tests.Part001
             {
                 Control view = Open(host, 1, 2, out DaliGear gear);
                 DataGridView groups = DaliHost.Find<DataGridView>(view, "dataGridViewGroups");
-                Click(view, "buttonReadGroups");
+                DaliHost.Click(view, "buttonReadGroups");
                 Assert.Equal(true, groups.Rows[0].Cells[1].Value);
                 groups.Rows[0].Cells[1].Value = false;
                 groups.Rows[5].Cells[1].Value = true;
-                Click(view, "buttonWriteGroups");
+                DaliHost.Click(view, "buttonWriteGroups");
                 Assert.Equal(1 << 5, gear.Groups);
 
                 DaliHost.Find<TabControl>(view, "tabControlControlGear").SelectedIndex = 3;
                 DataGridView scenes = Read(view, "dataGridViewScenes", "buttonReadScenes");
                 Assert.Equal((byte)100, scenes.Rows[1].Cells[1].Value);
                 scenes.Rows[2].Cells[1].Value = "77";
-                Click(view, "buttonWriteScenes");
+                DaliHost.Click(view, "buttonWriteScenes");
                 Assert.Equal(77, gear.Variable("Scene2"));
                 Assert.Equal(100, gear.Variable("Scene1"));
                 Assert.Empty(host.Messages);
@@ -107,9 +107,9 @@ namespace Tests.Part001
                 grid.ContextMenuStrip.Items[0].PerformClick(); // read value
                 Assert.Equal((byte)7, grid.Rows[4].Cells[2].Value);
                 grid.Rows[5].Cells[2].Value = "9";
-                Click(view, "buttonWriteMemoryBank");
+                DaliHost.Click(view, "buttonWriteMemoryBank");
                 Assert.Equal(9, gear.Memory(207, 5));
-                Click(view, "buttonResetMemoryBank");
+                DaliHost.Click(view, "buttonResetMemoryBank");
                 Assert.Equal(new int?[] { 0xFF, 0x32, 0x55 }, new[] { 2, 4, 5 }.Select(offset => gear.Memory(207, offset)));
                 Assert.Equal(0, grid.Rows.Count);
                 grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(5, 5)); // no row: the menu stays shut
@@ -130,14 +130,8 @@ namespace Tests.Part001
 
         private static DataGridView Read(Control view, string grid, string button)
         {
-            Click(view, button);
+            DaliHost.Click(view, button);
             return DaliHost.Find<DataGridView>(view, grid);
-        }
-
-        private static void Click(Control view, string button)
-        {
-            DaliHost.Find<Button>(view, button).PerformClick();
-            DaliHost.WaitForWorkers(view);
         }
 
         private static DataGridViewRow Row(Control view, DataGridView grid, string field) => grid.Rows[(int)DaliHost.Field(view, field)];

@@ -18,21 +18,21 @@ namespace Tests.Part001
                 Assert.InRange(Set<TabControl>(view, "tabControlControlGears").Width, view.Width - 10, view.Width);
                 Set<RadioButton>(view, "radioButtonShortAddresses").Checked = true;
                 Set<TextBox>(view, "textBoxShortAddresses").Text = "1,3-4";
-                Click(view, "buttonRecallMaxLevel");
+                DaliHost.Click(view, "buttonRecallMaxLevel");
                 Assert.Equal(new[] { 254, 254, 254, 254, 254, 0, 0, 0, 254, 254 }, Levels(host));
 
                 Set<TextBox>(view, "textBoxShortAddresses").Text = "1,,3";
-                Click(view, "buttonOff");
+                DaliHost.Click(view, "buttonOff");
                 Assert.Single(host.Messages);
                 Set<RadioButton>(view, "radioButtonUnaddressed").Checked = true;
-                Click(view, "buttonOff");
+                DaliHost.Click(view, "buttonOff");
                 Set<RadioButton>(view, "radioButtonGroupAddresses").Checked = true;
                 Set<TextBox>(view, "textBoxGroupAddresses").Text = "0";
-                Click(view, "buttonStepDown");
+                DaliHost.Click(view, "buttonStepDown");
                 Assert.Equal(new[] { 253, 253, 254, 254, 254, 0, 0, 0, 0, 0 }, Levels(host));
                 Set<RadioButton>(view, "radioButtonBroadcast").Checked = true;
                 Set<ComboBox>(view, "comboBoxScene").SelectedIndex = 1;
-                Click(view, "buttonGoToScene");
+                DaliHost.Click(view, "buttonGoToScene");
                 Assert.Equal(new[] { 128, 100, 254, 254, 254, 0, 0, 0, 0, 0 }, Levels(host));
             }
         }
@@ -48,17 +48,17 @@ namespace Tests.Part001
                 Set<TextBox>(view, "textBoxShortAddresses").Text = "1,3";
                 ComboBox variables = Set<ComboBox>(view, "comboBoxVariables");
                 variables.SelectedIndex = 3; // fade rate, first entry: 358 steps/s = 1
-                Click(view, "buttonWrite");
+                DaliHost.Click(view, "buttonWrite");
                 Assert.Equal(new int?[] { 7, 1, 7, 1 }, host.Terminal.Gears.Take(4).Select(g => g.Variable("FadeRate")));
 
                 variables.SelectedIndex = 2; // max level 1..254
                 Set<TextBox>(view, "textBoxVariableValue").Text = "0";
-                Click(view, "buttonWrite");
+                DaliHost.Click(view, "buttonWrite");
                 Assert.Single(host.Messages);
                 variables.SelectedIndex = 59; // short address 12
                 Set<TextBox>(view, "textBoxShortAddresses").Text = "3";
                 Set<ComboBox>(view, "comboBoxSetValue").SelectedIndex = 12;
-                Click(view, "buttonWrite");
+                DaliHost.Click(view, "buttonWrite");
                 Assert.Equal(12, host.Terminal.Gears[3].ShortAddress);
                 Assert.Contains(DaliHost.Nodes(DaliHost.Find<TreeView>(host.Control, "treeViewDevices").Nodes), n => n.Text.EndsWith(" A12"));
             }
@@ -72,7 +72,7 @@ namespace Tests.Part001
                 host.Scan();
                 Control view = host.Open("ControlGears");
                 Set<TabControl>(view, "tabControlControlGears").SelectedIndex = 1;
-                Click(view, "buttonStartRandomAddressing");
+                DaliHost.Click(view, "buttonStartRandomAddressing");
                 DaliHost.WaitForWorkers(host.Control);
                 Assert.Equal(Enumerable.Range(0, 10), host.Terminal.Gears.Select(g => g.ShortAddress).OrderBy(a => a));
                 Assert.StartsWith("2 ", host.Messages.Single());
@@ -80,7 +80,7 @@ namespace Tests.Part001
 
                 Set<CheckBox>(view, "checkBoxCompleteNewInstallation").Checked = true;
                 Set<ComboBox>(view, "comboBoxStartWithAddress").SelectedIndex = 63;
-                Click(view, "buttonStartRandomAddressing");
+                DaliHost.Click(view, "buttonStartRandomAddressing");
                 Assert.Equal("No free short address available", host.Messages.Last());
             }
         }
@@ -97,7 +97,7 @@ namespace Tests.Part001
                 DataGridView grid = Set<DataGridView>(view, "dataGridViewChangeAddress");
                 grid.Rows[2].Cells[1].Value = "20";
                 grid.Rows[5].Cells[1].Value = "255";
-                Click(view, "buttonStartChangeAddresses");
+                DaliHost.Click(view, "buttonStartChangeAddresses");
                 Assert.Equal(new[] { 0, 1, 20, 3, 4, 255, 6, 7, 255, 255 }, host.Terminal.Gears.Select(g => g.ShortAddress));
                 Assert.Equal("0 1 3 4 6 7 20", string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)));
                 Assert.Equal(new[] { "A0", "A1", "A3", "A4", "A6", "A7", "A20" }, DaliHost.Nodes(DaliHost.Find<TreeView>(host.Control, "treeViewDevices").Nodes)
@@ -115,14 +115,14 @@ namespace Tests.Part001
                 Control view = host.Open("ControlGears");
                 Set<TabControl>(view, "tabControlControlGears").SelectedIndex = 2;
                 DataGridView grid = Set<DataGridView>(view, "dataGridViewGroups");
-                Click(view, "buttonReadGroups");
+                DaliHost.Click(view, "buttonReadGroups");
                 Assert.Equal("1100000000000000", Row(grid, 0));
                 grid.Rows[0].Cells[0].Value = "0";
                 grid.Rows[3].Cells[5].Value = "1";
-                Click(view, "buttonWriteGroups");
+                DaliHost.Click(view, "buttonWriteGroups");
                 Assert.Equal(new[] { 0x0002, 0x0001, 0x0004, 0x0022, 0 }, host.Terminal.Gears.Take(5).Select(g => g.Groups));
                 grid.Rows[3].Cells[5].Value = "0";
-                Click(view, "buttonReadGroups");
+                DaliHost.Click(view, "buttonReadGroups");
                 Assert.Equal("0100010000000000", Row(grid, 3));
             }
         }
@@ -137,13 +137,13 @@ namespace Tests.Part001
                 TabControl tabs = Set<TabControl>(view, "tabControlControlGears");
                 tabs.SelectedIndex = 3;
                 DataGridView grid = Set<DataGridView>(view, "dataGridViewScenes");
-                Click(view, "buttonReadScenes");
+                DaliHost.Click(view, "buttonReadScenes");
                 Assert.Equal("255 255 254", string.Join(" ", grid.Rows[2].Cells[0].Value, grid.Rows[2].Cells[1].Value, grid.Rows[2].Cells[15].Value));
                 grid.Rows[2].Cells[1].Value = "66";
-                Click(view, "buttonWriteScenes");
+                DaliHost.Click(view, "buttonWriteScenes");
                 Assert.Equal(66, host.Terminal.Gears[2].Variable("Scene1"));
                 grid.Rows[2].Cells[1].Value = "-";
-                Click(view, "buttonReadScenes");
+                DaliHost.Click(view, "buttonReadScenes");
                 Assert.Equal((byte)66, grid.Rows[2].Cells[1].Value);
 
                 tabs.SelectedIndex = 0;
@@ -157,11 +157,5 @@ namespace Tests.Part001
         private static string Row(DataGridView grid, int row) => string.Concat(grid.Rows[row].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
 
         private static T Set<T>(Control view, string field) => (T)DaliHost.Field(view, field);
-
-        private static void Click(Control view, string button)
-        {
-            Set<Button>(view, button).PerformClick();
-            DaliHost.WaitForWorkers(view);
-        }
     }
 }

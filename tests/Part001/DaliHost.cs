@@ -79,6 +79,14 @@ namespace Tests.Part001
                 .All(f => !(((System.ComponentModel.BackgroundWorker)f.GetValue(view))?.IsBusy ?? false)));
         }
 
+        /// <summary>Clicks a button of the view and waits for the work it starts.</summary>
+        internal static void Click(Control view, string button)
+        {
+            Application.DoEvents();
+            ((Button)Field(view, button)).PerformClick();
+            WaitForWorkers(view);
+        }
+
         /// <summary>Scans through the scan button and its filter dialog.</summary>
         internal void Scan()
         {

@@ -16,29 +16,29 @@ namespace Tests.Part001
                 host.Scan();
                 Control view = host.Open("ControlGearDeviceType1");
                 DaliGear gear = host.Terminal.Gears.Single(g => g.ShortAddress == 2);
-                Click(view, "buttonInhibit");
-                Click(view, "buttonStartFunctionTest");
+                DaliHost.Click(view, "buttonInhibit");
+                DaliHost.Click(view, "buttonStartFunctionTest");
                 Assert.Equal(0x03, gear.Value(1, 0xFD) & 0x03);
-                Click(view, "buttonReLightResetInhibit");
-                Click(view, "buttonResetFunctionTestDoneFlag");
+                DaliHost.Click(view, "buttonReLightResetInhibit");
+                DaliHost.Click(view, "buttonResetFunctionTestDoneFlag");
                 Assert.Equal(0, gear.Value(1, 0xFD) & 0x03);
-                Click(view, "buttonRead");
+                DaliHost.Click(view, "buttonRead");
                 Assert.Equal(gear.Value(1, 0xF1).ToString(), DaliHost.Find<TextBox>(view, "textBoxBatteryCharge").Text);
 
                 TabControl tabs = DaliHost.Find<TabControl>(view, "tabControlControlGearDT1");
                 tabs.SelectedIndex = 1;
-                Click(view, "buttonReadStatus");
+                DaliHost.Click(view, "buttonReadStatus");
                 DataGridViewRow batteryCharged = DaliHost.Find<DataGridView>(view, "dataGridViewStatus").Rows.Cast<DataGridViewRow>()
                     .Single(r => r.Cells[0].Value.ToString().Contains("Battery Fully Charged"));
                 Assert.Equal("TRUE", batteryCharged.Cells[1].Value);
 
                 tabs.SelectedIndex = 2;
-                Click(view, "buttonReadParameters");
+                DaliHost.Click(view, "buttonReadParameters");
                 DataGridView parameters = DaliHost.Find<DataGridView>(view, "dataGridViewParameters");
                 Assert.Equal(gear.Value(1, 0xF2, 5).ToString(), parameters.Rows[7].Cells[1].Value.ToString());
                 parameters.Rows[0].Cells[1].Value = "200";
                 parameters.Rows[3].Cells[1].Value = "6";
-                Click(view, "buttonWriteParameters");
+                DaliHost.Click(view, "buttonWriteParameters");
                 Assert.Equal(200, gear.Value(1, 0xF6));
                 Assert.Equal(6, gear.Value(1, 0xF2, 7));
                 Assert.Empty(host.Messages);
@@ -70,28 +70,21 @@ namespace Tests.Part001
                 host.Scan();
                 Control view = host.Open("ControlGearDeviceType4");
                 DaliGear gear = host.Terminal.Gears.Single(g => g.ShortAddress == 3);
-                Click(view, "buttonRead");
+                DaliHost.Click(view, "buttonRead");
                 Assert.StartsWith(gear.Value(4, 0xF3) + " (", DaliHost.Find<TextBox>(view, "textBoxRMSSupplyVoltage").Text);
 
                 TabControl tabs = DaliHost.Find<TabControl>(view, "tabControlControlGearDT4");
                 tabs.SelectedIndex = 1;
-                Click(view, "buttonReadParameters");
+                DaliHost.Click(view, "buttonReadParameters");
                 tabs.SelectedIndex = 0;
                 tabs.SelectedIndex = 1; // shows the values the read kept in the model
                 DataGridView parameters = DaliHost.Find<DataGridView>(view, "dataGridViewParameters");
                 Assert.Equal("Standard", parameters.Rows[0].Cells[1].Value);
                 parameters.Rows[0].Cells[1].Value = "Linear";
-                Click(view, "buttonWriteParameters");
+                DaliHost.Click(view, "buttonWriteParameters");
                 Assert.Equal(1, gear.Value(4, 0xEE));
                 Assert.Empty(host.Messages);
             }
-        }
-
-        private static void Click(Control view, string button)
-        {
-            Application.DoEvents();
-            DaliHost.Find<Button>(view, button).PerformClick();
-            DaliHost.WaitForWorkers(view);
         }
     }
 }

@@ -17,21 +17,21 @@ namespace Tests.Part001
                 Control view = host.Open("ControlGearDeviceType6");
                 DaliGear gear = host.Terminal.Gears.Single(g => g.ShortAddress == 0);
                 DaliGear unaddressed = host.Terminal.Gears.Single(g => g.ShortAddress == 255 && g.DeviceTypes.Contains(6));
-                Click(view, "buttonReferenceSystemPower");
-                Click(view, "buttonDisableCurrentProtector");
+                DaliHost.Click(view, "buttonReferenceSystemPower");
+                DaliHost.Click(view, "buttonDisableCurrentProtector");
                 Assert.Null(gear.Value(6, 0xFB));
-                Click(view, "buttonRead");
+                DaliHost.Click(view, "buttonRead");
                 Assert.Equal("FALSE", DaliHost.Find<TextBox>(view, "textBoxCurrentProtectionEnabled").Text);
-                Click(view, "buttonEnableCurrentProtector");
+                DaliHost.Click(view, "buttonEnableCurrentProtector");
                 Assert.Equal(0xFF, gear.Value(6, 0xFB));
 
                 DaliHost.Find<TabControl>(view, "tabControlControlGearDT6").SelectedIndex = 1;
-                Click(view, "buttonReadParameters");
+                DaliHost.Click(view, "buttonReadParameters");
                 DataGridView parameters = DaliHost.Find<DataGridView>(view, "dataGridViewParameters");
                 Assert.Equal("100 ms", parameters.Rows[2].Cells[1].Value);
                 parameters.Rows[0].Cells[1].Value = "Linear";
                 parameters.Rows[1].Cells[1].Value = "300 ms";
-                Click(view, "buttonWriteParameters");
+                DaliHost.Click(view, "buttonWriteParameters");
                 Assert.Equal(1, gear.Value(6, 0xEE));
                 Assert.Equal(12, gear.Value(6, 0xFD));
                 Assert.Equal(0, unaddressed.Value(6, 0xEE));
@@ -47,16 +47,16 @@ namespace Tests.Part001
                 host.Scan();
                 Control view = host.Open("ControlGearDeviceType7");
                 DaliGear gear = host.Terminal.Gears.Single(g => g.ShortAddress == 4);
-                Click(view, "buttonRead");
+                DaliHost.Click(view, "buttonRead");
                 Assert.Equal("Up Switch-On", DaliHost.Find<TextBox>(view, "textBoxLastThresholdActedUpon").Text);
 
                 DaliHost.Find<TabControl>(view, "tabControlControlGearDT7").SelectedIndex = 1;
-                Click(view, "buttonReadParameters");
+                DaliHost.Click(view, "buttonReadParameters");
                 DataGridView parameters = DaliHost.Find<DataGridView>(view, "dataGridViewParameters");
                 Assert.Equal(gear.Value(7, 0xF3).ToString(), parameters.Rows[1].Cells[1].Value.ToString());
                 parameters.Rows[0].Cells[1].Value = "100";
                 parameters.Rows[3].Cells[1].Value = "50";
-                Click(view, "buttonWriteParameters");
+                DaliHost.Click(view, "buttonWriteParameters");
                 Assert.Equal(100, gear.Value(7, 0xF2));
                 Assert.Equal(50, gear.Value(7, 0xF5));
                 Assert.Empty(host.Messages);
@@ -71,14 +71,14 @@ namespace Tests.Part001
                 host.Scan();
                 Control view = host.Open("ControlGearDeviceType8");
                 DaliGear gear = host.Terminal.Gears.Single(g => g.ShortAddress == 1);
-                Click(view, "buttonColourTemperatureStepCooler");
+                DaliHost.Click(view, "buttonColourTemperatureStepCooler");
                 Assert.Equal(369, gear.Value(8, 0xFA, 2));
-                Click(view, "buttonRead");
+                DaliHost.Click(view, "buttonRead");
                 Assert.Equal("369 Mirek (0x0171)", DaliHost.Find<TextBox>(view, "textBoxColourTemperatureMirek").Text);
 
                 TabControl tabs = DaliHost.Find<TabControl>(view, "tabControlControlGearDT8");
                 tabs.SelectedIndex = 1;
-                Click(view, "buttonReadParameters");
+                DaliHost.Click(view, "buttonReadParameters");
                 DataGridView parameters = DaliHost.Find<DataGridView>(view, "dataGridViewParameters");
                 parameters.Rows[1].Cells[1].Value = "250";
                 parameters.CurrentCell = parameters.Rows[1].Cells[1];
@@ -87,22 +87,16 @@ namespace Tests.Part001
                 Assert.Equal(250, gear.Value(8, 0xFA, 2));
                 parameters.Rows[2].Cells[1].Value = "300";
                 parameters.Rows[7].Cells[1].Value = "160";
-                Click(view, "buttonWriteParameters");
+                DaliHost.Click(view, "buttonWriteParameters");
                 Assert.Equal(300, gear.Value(8, 0xFA, 0x1A3));
                 Assert.Equal(160, gear.Value(8, 0xFA, 0x80));
 
                 tabs.SelectedIndex = 2;
                 DaliHost.Find<DataGridView>(view, "dataGridViewScenes").Rows[1].Cells[1].Value = "200";
-                Click(view, "buttonWriteScenes");
+                DaliHost.Click(view, "buttonWriteScenes");
                 Assert.Equal(200, gear.Value(8, 0xFA, 0x1B1));
                 Assert.Empty(host.Messages);
             }
-        }
-
-        private static void Click(Control view, string button)
-        {
-            DaliHost.Find<Button>(view, button).PerformClick();
-            DaliHost.WaitForWorkers(view);
         }
     }
 }
