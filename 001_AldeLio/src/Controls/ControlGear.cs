@@ -5,6 +5,7 @@ using AldeLio.Model;
 using AldeLio.Properties;
 using AldeLio.Terminal;
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
@@ -197,6 +198,18 @@ namespace AldeLio.Controls
         #region Methods
 
         /// <summary>
+        /// Adds a parameter row whose value cell is a combo box cell listing the given texts.
+        /// </summary>
+        private int AddComboRow(string name, System.Collections.Generic.IEnumerable<string> texts)
+        {
+            int row = dataGridViewParameters.Rows.Add(new object[] { name });
+            DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
+            dataGridViewParameters.Rows[row].Cells[1] = cell;
+            cell.Items.AddRange(texts.ToArray());
+            return row;
+        }
+
+        /// <summary>
         /// Sets the texts and fills the grids and the memory bank list. The order of the Rows.Add
         /// calls sets the row order of the parameter grid.
         /// </summary>
@@ -216,34 +229,10 @@ namespace AldeLio.Controls
                 rowMinLevel = dataGridViewParameters.Rows.Add(new object[] { "Min Level" });
                 // The fade rows hold combo box cells listing the texts of their enum;
                 // DisplayParameter and the write paths cast these cells to the combo box type.
-                rowFadeRate = dataGridViewParameters.Rows.Add(new object[] { "Fade Rate" });
-                DataGridViewComboBoxCell cellFadeRate = new DataGridViewComboBoxCell();
-                dataGridViewParameters.Rows[rowFadeRate].Cells[1] = cellFadeRate;
-                foreach (DALIFadeRate fadeRate in Enum.GetValues(typeof(DALIFadeRate)))
-                {
-                    cellFadeRate.Items.Add(fadeRate.GetString());
-                }
-                rowFadeTime = dataGridViewParameters.Rows.Add(new object[] { "Fade Time" });
-                DataGridViewComboBoxCell cellFadeTime = new DataGridViewComboBoxCell();
-                dataGridViewParameters.Rows[rowFadeTime].Cells[1] = cellFadeTime;
-                foreach (DALIFadeTime fadeTime in Enum.GetValues(typeof(DALIFadeTime)))
-                {
-                    cellFadeTime.Items.Add(fadeTime.GetString());
-                }
-                rowExtendedFadeTimeBase = dataGridViewParameters.Rows.Add(new object[] { "Extended Fade Time Base" });
-                DataGridViewComboBoxCell cellExtendedFadeTimeBase = new DataGridViewComboBoxCell();
-                dataGridViewParameters.Rows[rowExtendedFadeTimeBase].Cells[1] = cellExtendedFadeTimeBase;
-                foreach (DALIExtendedFadeTimeBase extendedFadeTimeBase in Enum.GetValues(typeof(DALIExtendedFadeTimeBase)))
-                {
-                    cellExtendedFadeTimeBase.Items.Add(extendedFadeTimeBase.GetString());
-                }
-                rowExtendedFadeTimeMultiplier = dataGridViewParameters.Rows.Add(new object[] { "Extended Fade Time Multiplier" });
-                DataGridViewComboBoxCell cellExtendedFadeTimeMultiplier = new DataGridViewComboBoxCell();
-                dataGridViewParameters.Rows[rowExtendedFadeTimeMultiplier].Cells[1] = cellExtendedFadeTimeMultiplier;
-                foreach (DALIExtendedFadeTimeMultiplier extendedFadeTimeMultiplier in Enum.GetValues(typeof(DALIExtendedFadeTimeMultiplier)))
-                {
-                    cellExtendedFadeTimeMultiplier.Items.Add(extendedFadeTimeMultiplier.GetString());
-                }
+                rowFadeRate = AddComboRow("Fade Rate", Enum.GetValues(typeof(DALIFadeRate)).Cast<DALIFadeRate>().Select(v => v.GetString()));
+                rowFadeTime = AddComboRow("Fade Time", Enum.GetValues(typeof(DALIFadeTime)).Cast<DALIFadeTime>().Select(v => v.GetString()));
+                rowExtendedFadeTimeBase = AddComboRow("Extended Fade Time Base", Enum.GetValues(typeof(DALIExtendedFadeTimeBase)).Cast<DALIExtendedFadeTimeBase>().Select(v => v.GetString()));
+                rowExtendedFadeTimeMultiplier = AddComboRow("Extended Fade Time Multiplier", Enum.GetValues(typeof(DALIExtendedFadeTimeMultiplier)).Cast<DALIExtendedFadeTimeMultiplier>().Select(v => v.GetString()));
                 rowPowerOnLevel = dataGridViewParameters.Rows.Add(new object[] { "Power On Level" });
                 rowSystemFailureLevel = dataGridViewParameters.Rows.Add(new object[] { "System Failure Level" });
                 rowDTR0 = dataGridViewParameters.Rows.Add(new object[] { "DTR0" });
