@@ -51,10 +51,17 @@ namespace Tests.Part001
                 DaliHost.Click(view, "buttonWrite");
                 Assert.Equal(new int?[] { 7, 1, 7, 1 }, host.Terminal.Gears.Take(4).Select(g => g.Variable("FadeRate")));
 
-                variables.SelectedIndex = 2; // max level 1..254
-                Set<TextBox>(view, "textBoxVariableValue").Text = "0";
-                DaliHost.Click(view, "buttonWrite");
-                Assert.Single(host.Messages);
+                variables.SelectedIndex = 2; // max level 1..254, shown in percent; Write only for a valid level
+                TextBox value = Set<TextBox>(view, "textBoxVariableValue");
+                string Shown() => Set<TextBox>(view, "textBoxVariableValuePercent").Text + " " + Set<Button>(view, "buttonWrite").Enabled;
+                value.Text = "1";
+                Assert.Equal("0.1 True", Shown());
+                value.Text = "254";
+                Assert.Equal("100.0 True", Shown());
+                value.Text = "0";
+                Assert.Equal(" False", Shown());
+                value.Text = "abc";
+                Assert.Equal(" False", Shown());
                 variables.SelectedIndex = 59; // short address 12
                 Set<TextBox>(view, "textBoxShortAddresses").Text = "3";
                 Set<ComboBox>(view, "comboBoxSetValue").SelectedIndex = 12;

@@ -3,14 +3,8 @@ using System.Windows.Forms;
 
 namespace AldeLio.Controls
 {
-    public class ControlGears : UserControl
+    public partial class ControlGears : UserControl
     {
-        private Label labelVariableValuePercent;
-        private TextBox textBoxVariableValuePercent;
-        private TextBox textBoxVariableValue;
-        private ComboBox comboBoxVariables;
-        private Button buttonWrite;
-
         /// <summary>
         /// Recomputes the unit display and the Write button's state on every edit, so both always
         /// follow the current text and the selected setting.

@@ -233,6 +233,7 @@ namespace AldeLio.Controls
             this.labelConfigureVariableValue.Location = new Point(20, 103);
             this.textBoxVariableValue.Bounds = new Rectangle(150, 100, 110, 29);
             this.textBoxVariableValue.MaxLength = 3;
+            this.textBoxVariableValue.TextChanged += new System.EventHandler(this.TextBoxVariableValue_TextChanged);
             this.labelVariableValue.AutoSize = true;
             this.labelVariableValue.Location = new Point(265, 103);
             this.textBoxVariableValuePercent.Bounds = new Rectangle(420, 100, 80, 29);
