@@ -49,5 +49,28 @@ namespace Tests.Part001
                 Assert.Empty(host.Messages);
             }
         }
+
+        [Fact]
+        public void ControlDeviceBankOffsetIsWrittenThroughTheGridMenuThatStaysShutOnAnEmptyGrid()
+        {
+            using (DaliHost host = new DaliHost())
+            {
+                host.Scan();
+                Control view = host.Open("ControlDevice", t => ((dynamic)t).Address == 10);
+                DaliHost.Find<TabControl>(view, "tabControlControlDevice").SelectedIndex = 1;
+                DataGridView grid = DaliHost.Find<DataGridView>(view, "dataGridViewMemoryBank");
+                grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(5, 5)); // no row: the menu stays shut
+                Assert.False(grid.ContextMenuStrip.Visible);
+
+                DaliHost.Find<ComboBox>(view, "comboBoxMemoryBank").SelectedIndex = 1;
+                DaliHost.Click(view, "buttonReadMemoryBank");
+                grid.CurrentCell = grid.Rows[2].Cells[2];
+                grid.Rows[2].Cells[2].Value = "85"; // lock byte
+                grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(5, 5));
+                grid.ContextMenuStrip.Items[1].PerformClick(); // write value
+                Assert.Equal(0x55, host.Terminal.Devices[0].Memory(1, 2));
+                Assert.Empty(host.Messages);
+            }
+        }
     }
 }

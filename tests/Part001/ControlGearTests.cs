@@ -69,12 +69,21 @@ namespace Tests.Part001
             {
                 Control view = Open(host, 1, 2, out DaliGear gear);
                 DataGridView groups = DaliHost.Find<DataGridView>(view, "dataGridViewGroups");
+                groups.CurrentCell = groups.Rows[3].Cells[1];
+                groups.ContextMenuStrip.Show(groups, new System.Drawing.Point(5, 5)); // not read yet: Write Group disabled
+                Assert.False(groups.ContextMenuStrip.Items[1].Enabled);
+                groups.ContextMenuStrip.Close();
                 DaliHost.Click(view, "buttonReadGroups");
                 Assert.Equal(true, groups.Rows[0].Cells[1].Value);
                 groups.Rows[0].Cells[1].Value = false;
                 groups.Rows[5].Cells[1].Value = true;
                 DaliHost.Click(view, "buttonWriteGroups");
                 Assert.Equal(1 << 5, gear.Groups);
+                groups.CurrentCell = groups.Rows[3].Cells[1];
+                groups.Rows[3].Cells[1].Value = true;
+                groups.ContextMenuStrip.Show(groups, new System.Drawing.Point(5, 5));
+                groups.ContextMenuStrip.Items[1].PerformClick(); // write group 3
+                Assert.Equal(1 << 5 | 1 << 3, gear.Groups);
 
                 DaliHost.Find<TabControl>(view, "tabControlControlGear").SelectedIndex = 3;
                 DataGridView scenes = Read(view, "dataGridViewScenes", "buttonReadScenes");

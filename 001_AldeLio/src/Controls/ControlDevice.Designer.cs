@@ -547,6 +547,7 @@ namespace AldeLio.Controls {
             this.dataGridViewMemoryBank.MultiSelect = false;
             this.dataGridViewMemoryBank.Name = "dataGridViewMemoryBank";
             this.dataGridViewMemoryBank.RowHeadersWidth = 51;
+            this.dataGridViewMemoryBank.ContextMenuStrip = this.contextMenuStripMemoryBankOffset;
             this.dataGridViewMemoryBank.RowTemplate.ContextMenuStrip = this.contextMenuStripMemoryBankOffset;
             this.dataGridViewMemoryBank.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewMemoryBank.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;

@@ -983,6 +983,8 @@ namespace AldeLio.Controls
         {
             if (!(sender is ContextMenuStrip))
                 return;
+            // The menu also sits on the grid itself (see the designer), so it can open while the grid has no rows.
+            if (dataGridViewMemoryBank.CurrentRow == null) { e.Cancel = true; return; }
 
             ContextMenuStrip contextMenuStrip = sender as ContextMenuStrip;
 

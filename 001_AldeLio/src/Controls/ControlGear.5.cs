@@ -71,8 +71,9 @@ namespace AldeLio.Controls
 			contextMenuStrip.Items[0].Text = Resources.ReadGroup;
 			contextMenuStrip.Items[1].Text = Resources.WriteGroup;
 
-			// Writing is disabled when the current cell is empty or shows "error"; it is not
-			// re-enabled here.
+			// Writing is enabled again at each opening, then disabled when the current cell is empty or
+			// shows "error".
+			toolStripMenuItemWriteGroup.Enabled = true;
 			if (string.IsNullOrEmpty(dataGridViewGroups.CurrentCell.Value?.ToString()))
 			{
 				toolStripMenuItemWriteGroup.Enabled = false;
@@ -411,7 +412,8 @@ namespace AldeLio.Controls
 			contextMenuStrip.Items[1].Text = Resources.WriteScene;
 
 			// Writing a scene is disabled for an empty cell or one showing "error", which is what
-			// DisplayScene puts there after a failed read.
+			// DisplayScene puts there after a failed read; it is enabled again at each opening.
+			toolStripMenuItemWriteScene.Enabled = true;
 			if (string.IsNullOrEmpty(dataGridViewScenes.CurrentCell.Value?.ToString()))
 			{
 				toolStripMenuItemWriteScene.Enabled = false;

@@ -689,6 +689,7 @@ namespace AldeLio.Controls
             this.dataGridViewGroups.MultiSelect = false;
             this.dataGridViewGroups.Name = "dataGridViewGroups";
             this.dataGridViewGroups.RowHeadersWidth = 51;
+            this.dataGridViewGroups.ContextMenuStrip = this.contextMenuStripGroups;
             this.dataGridViewGroups.RowTemplate.ContextMenuStrip = this.contextMenuStripGroups;
             this.dataGridViewGroups.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewGroups.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
@@ -785,6 +786,7 @@ namespace AldeLio.Controls
             this.dataGridViewScenes.MultiSelect = false;
             this.dataGridViewScenes.Name = "dataGridViewScenes";
             this.dataGridViewScenes.RowHeadersWidth = 51;
+            this.dataGridViewScenes.ContextMenuStrip = this.contextMenuStripScenes;
             this.dataGridViewScenes.RowTemplate.ContextMenuStrip = this.contextMenuStripScenes;
             this.dataGridViewScenes.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewScenes.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;

@@ -416,6 +416,7 @@ namespace AldeLio.Controls
             this.dataGridViewStatus.MultiSelect = false;
             this.dataGridViewStatus.Name = "dataGridViewStatus";
             this.dataGridViewStatus.RowHeadersWidth = 51;
+            this.dataGridViewStatus.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewStatus.RowTemplate.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewStatus.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewStatus.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
@@ -540,6 +541,7 @@ namespace AldeLio.Controls
             this.dataGridViewParameters.MultiSelect = false;
             this.dataGridViewParameters.Name = "dataGridViewParameters";
             this.dataGridViewParameters.RowHeadersWidth = 51;
+            this.dataGridViewParameters.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewParameters.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;

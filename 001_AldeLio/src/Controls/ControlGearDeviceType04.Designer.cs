@@ -667,6 +667,7 @@ namespace AldeLio.Controls
             this.dataGridViewParameters.MultiSelect = false;
             this.dataGridViewParameters.Name = "dataGridViewParameters";
             this.dataGridViewParameters.RowHeadersWidth = 51;
+            this.dataGridViewParameters.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridViewParameters.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;

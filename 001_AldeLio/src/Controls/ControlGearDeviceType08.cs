@@ -3468,6 +3468,7 @@ namespace AldeLio.Controls
             this.dataGridViewParameters.MultiSelect = false;
             this.dataGridViewParameters.Name = "dataGridViewParameters";
             this.dataGridViewParameters.RowHeadersWidth = 51;
+            this.dataGridViewParameters.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.ContextMenuStrip = this.contextMenuStripParameters;
             this.dataGridViewParameters.RowTemplate.Resizable = DataGridViewTriState.False;
             this.dataGridViewParameters.ScrollBars = ScrollBars.Vertical;
@@ -3563,6 +3564,7 @@ namespace AldeLio.Controls
             this.dataGridViewScenes.MultiSelect = false;
             this.dataGridViewScenes.Name = "dataGridViewScenes";
             this.dataGridViewScenes.RowHeadersWidth = 51;
+            this.dataGridViewScenes.ContextMenuStrip = this.contextMenuStripScenes;
             this.dataGridViewScenes.RowTemplate.ContextMenuStrip = this.contextMenuStripScenes;
             this.dataGridViewScenes.RowTemplate.Resizable = DataGridViewTriState.False;
             this.dataGridViewScenes.ScrollBars = ScrollBars.Vertical;
