@@ -59,10 +59,18 @@ namespace Standin
             return result;
         }
 
-        public int RegSyncWriteReq(int port, int table, int offset, int count, ref short value)
+        /// <summary>Writes <paramref name="count"/> words: <paramref name="value"/> and the elements that follow it, as the COM call does.</summary>
+        public unsafe int RegSyncWriteReq(int port, int table, int offset, int count, ref short value)
         {
-            int v = (ushort)value;
-            return VbRegSyncWriteReq(port, table, offset, count, ref v);
+            int[] words = new int[count];
+            fixed (short* values = &value)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    words[i] = (ushort)values[i];
+                }
+            }
+            return VbRegSyncWriteReq(port, table, offset, count, ref words[0]);
         }
 
         public int VbRegSyncReadReq(int port, int table, int offset, int count, ref int value)
@@ -84,7 +92,24 @@ namespace Standin
             }
         }
 
-        public int VbRegSyncWriteReq(int port, int table, int offset, int count, ref int value)
+        /// <summary>Writes <paramref name="count"/> words: <paramref name="value"/> and the elements that follow it.</summary>
+        public unsafe int VbRegSyncWriteReq(int port, int table, int offset, int count, ref int value)
+        {
+            fixed (int* words = &value)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    int result = WriteWord(port, table, offset + i, words[i]);
+                    if (result != 0)
+                    {
+                        return result;
+                    }
+                }
+            }
+            return 0;
+        }
+
+        private int WriteWord(int port, int table, int offset, int value)
         {
             lock (Sync)
             {
