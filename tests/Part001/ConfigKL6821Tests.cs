@@ -29,6 +29,7 @@ namespace Tests.Part001
                 Assert.Equal("Scan Devices", DaliHost.Find<Button>(host.Control, "buttonScanDevices").Text);
                 Assert.Equal(4096 + 1792, host.Terminal.Register(0, 99, 0));
                 Assert.Equal(1, host.Terminal.Register(0, 99, 1));
+                Assert.Equal(5000, host.Terminal.Register(0, 99, 2));
             }
         }
 
@@ -70,11 +71,12 @@ namespace Tests.Part001
         [Fact]
         public void RegisterAddsTheControlKeysAndUnregisterRemovesThem()
         {
-            string key = @"CLSID\" + typeof(ConfigKL6821).GUID.ToString("B") + @"\Control";
+            string key = @"CLSID\" + typeof(ConfigKL6821).GUID.ToString("B");
             ConfigKL6821.Register(typeof(ConfigKL6821));
-            Assert.NotNull(Registry.ClassesRoot.OpenSubKey(key));
+            Assert.NotNull(Registry.ClassesRoot.OpenSubKey(key + @"\Control"));
+            Assert.Equal("{46eda9e9-6336-4baf-b280-ee14ddeb6c37}", Registry.ClassesRoot.OpenSubKey(key + @"\TypeLib").GetValue(string.Empty));
             ConfigKL6821.Unregister(typeof(ConfigKL6821));
-            Assert.Null(Registry.ClassesRoot.OpenSubKey(key));
+            Assert.Null(Registry.ClassesRoot.OpenSubKey(key + @"\Control"));
         }
 
         [Fact]
