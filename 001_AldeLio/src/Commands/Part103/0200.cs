@@ -1023,7 +1023,7 @@ namespace AldeLio.Commands.Part103
 		internal SetDTR2DTR1(AldeLio.Terminal.TerminalInfo terminalInfo, BKDCCOMLib.BkDevice deviceCommunicationInterface) : base(terminalInfo, deviceCommunicationInterface)
 		{
             this.DataFrameType = DALIDataFrameType.DALI24Bit;
-            AddressByte = 0xC7;
+            AddressByte = 0xC9;
 			RepeatCommand = false;
 			WaitingForResponse = false;
 		}
