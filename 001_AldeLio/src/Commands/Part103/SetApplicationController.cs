@@ -90,10 +90,10 @@ namespace AldeLio.Commands.Part103
 					AddressByte |= 0x01;
 					break;
 
-				// Group 3 gives 6&159 = 6, then 6|0x81 = 0x87.
+				// Group 3 gives 6&191 = 6, then 6|0x81 = 0x87.
 				case DALIAddressType.Group:
 					AddressByte = (byte)(Address << 1);
-					AddressByte &= 159;
+					AddressByte &= 191;
 					AddressByte |= 0x81;
 					break;
 
