@@ -147,7 +147,7 @@ namespace AldeLio.Commands
                 ushort newControlWord = (ushort)(controlWord & 0xF8FF);
                 newControlWord |= (ushort)((((ushort)DataFrameType) & 7) << 8);
                 // This bit is left set until the terminal reports, through status bit 0x0008, that
-                // random addressing is active.
+                // random addressing is active, or until the start fails.
                 newControlWord |= 0x0008; // set random addressing
 
                 // write control word with correct datagram length and random addressing bit
@@ -168,12 +168,14 @@ namespace AldeLio.Commands
                     // Check power supply unit
                     if ((statusWord & 0x0004) == 0 && (statusWord & 0x0100) == 0x0100)
                     {
+                        Helper.WriteControlWord(TerminalInfo, DeviceCommunicationInterface, (ushort)(newControlWord & 0xFFF7));
                         throw new PowerSupplyUnitFaultDetectedException();
                     }
 
                     // Process image enabled
                     if ((statusWord & 0x0200) == 0x0200)
                     {
+                        Helper.WriteControlWord(TerminalInfo, DeviceCommunicationInterface, (ushort)(newControlWord & 0xFFF7));
                         throw new ProcessImageDisabledException();
                     }
 
@@ -187,6 +189,7 @@ namespace AldeLio.Commands
 
                 if (timeout)
                 {
+                    Helper.WriteControlWord(TerminalInfo, DeviceCommunicationInterface, (ushort)(newControlWord & 0xFFF7));
                     throw new TimeoutTerminalResponseException();
                 }
 
