@@ -1167,25 +1167,30 @@ namespace AldeLio
         }
 
         /// <summary>
-        /// Sets or clears bit 2 of parameter 48 and keeps the power-supply bits 0 and 1. This
-        /// handler has no try block, so a terminal timeout here reaches the WinForms exception
-        /// handling.
+        /// Sets or clears bit 2 of parameter 48 and keeps the power-supply bits 0 and 1. A
+        /// terminal timeout here is shown in a message box.
         /// </summary>
         private void CheckBoxDoNotLockProcessImage_CheckedChanged(object sender, EventArgs e)
         {
             if (initializingControls)
                 return;
 
+            try
+            {
+                ushort[] value = ReadTerminalParameter(48);
+                if (checkBoxDoNotLockProcessImage.Checked)
+                    value[0] |= (ushort)0b0000000000000100;
+                else
+                    value[0] &= (ushort)0b1111111111111011;
 
-            ushort[] value = ReadTerminalParameter(48);
-            if (checkBoxDoNotLockProcessImage.Checked)
-                value[0] |= (ushort)0b0000000000000100;
-            else
-                value[0] &= (ushort)0b1111111111111011;
-
-            RemoveWriteProtection();
-            WriteTerminalParameter(48, value);
-            SetWriteProtection();
+                RemoveWriteProtection();
+                WriteTerminalParameter(48, value);
+                SetWriteProtection();
+            }
+            catch (TimeoutTerminalResponseException ex)
+            {
+                MessageBox.Show(ex.Message, Properties.Resources.ErrorWhileWritingTerminalParameter, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
@@ -2200,7 +2205,7 @@ namespace AldeLio
         /// listed gear address for its device type and each listed device address for its instance
         /// count. It fills Model.Line.Instance and ends quiescent mode. An address that times out
         /// with TimeoutSlaveResponseException is treated as empty. Any other exception ends the
-        /// scan, and quiescent mode is then not left by this method.
+        /// scan, and quiescent mode is still ended before the exception leaves this method.
         /// </summary>
         private void BackgroundWorkerScanDevices_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -2216,6 +2221,8 @@ namespace AldeLio
             // Set Commandregister (QUIESCENT MODE ENABLE)
             new Commands.Part103.SetQuiescentMode(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Broadcast, QuiescentMode = true, }.Execute();
 
+            try
+            {
             #region Control Gears
             // The first query after quiescent mode is sent twice, and only its second answer is
             // used. The flag is reset before the device section so its first query is repeated
@@ -2358,8 +2365,12 @@ namespace AldeLio
             }
             #endregion Control Device
 
-            // Resume Commandregister (QUIESCENT MODE DISABLE)
-            new Commands.Part103.SetQuiescentMode(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Broadcast, QuiescentMode = false, }.Execute();
+            }
+            finally
+            {
+                // Resume Commandregister (QUIESCENT MODE DISABLE)
+                new Commands.Part103.SetQuiescentMode(TerminalInfo, DeviceCommunicationInterface) { AddressType = DALIAddressType.Broadcast, QuiescentMode = false, }.Execute();
+            }
 
             // The result is set even when cancellation stopped the loops early. Cancelled is never
             // set by this method.
