@@ -1233,6 +1233,9 @@ namespace AldeLio.Controls
                     else
                         worker.ReportProgress(0, memoryBankItem);
                 }
+
+                if (memoryOffset == lastMemoryLocation)
+                    break;
             }
 
             try
@@ -1414,14 +1417,25 @@ namespace AldeLio.Controls
             if (this.comboBoxMemoryBank.SelectedIndex > 255)
                 return;
 
-            var resetMemoryBankCommand = new ResetMemoryBank(this.TerminalInfo, this.DeviceCommunicationInterface) { Address = this.ControlDeviceModel.Address, AddressType = DALIAddressType.Short, MemoryBank = (byte)this.comboBoxMemoryBank.SelectedIndex };
+            try
+            {
+                var resetMemoryBankCommand = new ResetMemoryBank(this.TerminalInfo, this.DeviceCommunicationInterface) { Address = this.ControlDeviceModel.Address, AddressType = DALIAddressType.Short, MemoryBank = (byte)this.comboBoxMemoryBank.SelectedIndex };
 
-            resetMemoryBankCommand.CommandExecuted += Model.ControlDevice.OnResetMemoryBank;
-            resetMemoryBankCommand.Execute();
+                resetMemoryBankCommand.CommandExecuted += Model.ControlDevice.OnResetMemoryBank;
+                resetMemoryBankCommand.Execute();
 
-            // After a reset the shown values no longer reflect the device, so the grid is emptied
-            // instead of showing stale data.
-            this.dataGridViewMemoryBank.Rows.Clear();
+                // After a reset the shown values no longer reflect the device, so the grid is emptied
+                // instead of showing stale data.
+                this.dataGridViewMemoryBank.Rows.Clear();
+            }
+            catch (ApplicationException ex)
+            {
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
