@@ -340,7 +340,7 @@ namespace AldeLio.Controls
                     { bw.ReportProgress(0, mbItem); }
                 }
                 #endregion
-            } while (++offset <= mbLastOffset);
+            } while (offset++ < mbLastOffset);
 
             try
             {
