@@ -404,10 +404,10 @@ namespace AldeLio.Controls
                 };
                 command.Execute();
 
-                // Each step is 0.15 mA; for example, raw 100 shows "100 (15 mA)".
+                // Each step is 150 mA; for example, raw 100 shows "100 (15000 mA)".
                 if (command.LoadRating < 255)
                 {
-                    this.textBoxLoadRating.Text = $"{command.LoadRating} ({(command.LoadRating * 0.15)} mA)";
+                    this.textBoxLoadRating.Text = $"{command.LoadRating} ({(command.LoadRating * 150)} mA)";
                 }
                 else
                 {
