@@ -980,9 +980,10 @@ namespace AldeLio.Controls
                         }
                         else
                         {
-                            // On error this combo cell gets the text "Unknown" rather than
-                            // "error".
-                            cb.Value = "Unknown";
+                            // On error this combo cell is cleared, and "error" goes into the info
+                            // column, column 2.
+                            cb.Value = null;
+                            this.dataGridViewParameters.Rows[this.rowAutomaticActivation].Cells[2].Value = "error";
                         }
                     }
                     catch

@@ -127,7 +127,7 @@ namespace AldeLio.Model
                 case DALIAddressType.Short:
                     // All gears with this short address are updated, so duplicate addresses on the
                     // line all change.
-                    Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
+                    Line.Instance.ControlGears.FindAll(a => a.Address == e.Address && a.DeviceTypes.Find(d => d.DeviceType == 8) is ControlGearDeviceType08).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).ColourTemperature = colourTemperature;
                         // Each addressed command ends the write enable state on the gears it
@@ -137,7 +137,7 @@ namespace AldeLio.Model
                     break;
                 case DALIAddressType.Group:
                     // A group flag that is null counts as not a member.
-                    Line.Instance.ControlGears.FindAll(a => (a.Groups[e.Address] ?? false)).ForEach(cg =>
+                    Line.Instance.ControlGears.FindAll(a => (a.Groups[e.Address] ?? false) && a.DeviceTypes.Find(d => d.DeviceType == 8) is ControlGearDeviceType08).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).ColourTemperature = colourTemperature;
                         cg.WriteEnableState = false;
