@@ -284,6 +284,8 @@ namespace AldeLio.Controls
                             else if (this.comboBoxVariables.SelectedIndex >= 24 && this.comboBoxVariables.SelectedIndex <= 39 //A(1..n)
                                 || this.comboBoxVariables.SelectedIndex >= 40 && this.comboBoxVariables.SelectedIndex <= 55) //V(1..n)
                             {
+                                this.textBoxVariableValuePercent.Text = String.Empty;
+                                this.buttonWrite.Enabled = !(this.textBoxVariableValue.Text == String.Empty);
                             }
                             else
                             {
