@@ -613,12 +613,11 @@ namespace AldeLio.Controls
         {
             try
             {
-                // A click during addressing asks the worker to stop and re-enables the controls at
-                // once, without waiting for the completed handler.
+                // A click during addressing asks the worker to stop. The completed handler
+                // re-enables the controls once the worker has finished.
                 if (this.backgroundWorkerAddressing.IsBusy)
                 {
                     this.backgroundWorkerAddressing.CancelAsync();
-                    this.EnableControls();
                 }
                 else
                 {
@@ -629,7 +628,7 @@ namespace AldeLio.Controls
                     // 0 to stop the animation.
                     this.progressBarAddressing.MarqueeAnimationSpeed = 1;
                     this.DisableControls();
-                    this.backgroundWorkerAddressing.RunWorkerAsync();
+                    this.backgroundWorkerAddressing.RunWorkerAsync((object)new object[] { (byte)this.comboBoxStartWithAddress.SelectedIndex, this.checkBoxOpticalFeedback.Checked, this.checkBoxCompleteNewInstallation.Checked });
                 }
             }
             catch (ApplicationException ex)
@@ -654,9 +653,10 @@ namespace AldeLio.Controls
             RandomAddressing randomAddressing = new RandomAddressing(this.TerminalInfo, this.DeviceCommunicationInterface);
             // The start address comes from the combo box position, so the items must be listed in
             // address order starting at 0.
-            randomAddressing.StartWithShortAddress = (byte)this.comboBoxStartWithAddress.SelectedIndex;
-            randomAddressing.OpticalFeedback = this.checkBoxOpticalFeedback.Checked;
-            randomAddressing.CompleteNewInstallation = this.checkBoxCompleteNewInstallation.Checked;
+            object[] settings = (object[])e.Argument;
+            randomAddressing.StartWithShortAddress = (byte)settings[0];
+            randomAddressing.OpticalFeedback = (bool)settings[1];
+            randomAddressing.CompleteNewInstallation = (bool)settings[2];
             // Addressing always uses the 16-bit frame type, regardless of any other setting on
             // this panel.
             randomAddressing.DataFrameType = DALIDataFrameType.DALI16Bit;
