@@ -242,6 +242,7 @@ namespace AldeLio.Controls
             int retryCount = 0;
             bool exitLoops = false;
             byte shortAddress = 0;
+            Exception addressingError = null;
 
             try {
                 // stop ballasts
@@ -324,7 +325,8 @@ namespace AldeLio.Controls
                     worker.ReportProgress(count * 100 / changeAddressList.Count, item);
                 }
             }
-            catch {
+            catch (Exception ex) {
+                addressingError = ex;
             }
 
             // percentage 100 done to clear in Application
@@ -340,6 +342,10 @@ namespace AldeLio.Controls
                 setQuiescentMode.Execute();
             }
             catch {
+            }
+
+            if (addressingError != null) {
+                throw addressingError;
             }
 
             // A null Result means every item succeeded. A byte Result is the old address of the
@@ -412,8 +418,8 @@ namespace AldeLio.Controls
                 else if (e.UserState is ChangeAddressListItem) {
                     // set result in model
                     Line.Instance.ControlGears.FindAll(a => a.Address == (e.UserState as ChangeAddressListItem).OldShortAddress). ForEach(cg => {
-                        // Each device type's back-reference is updated to the new address at once.
-                        cg.DeviceTypes.ForEach(dt => dt.ControlGear.Address = (byte)(e.UserState as ChangeAddressListItem).NewShortAddress);
+                        // Each device type's back-reference also gets the new address as pending.
+                        cg.DeviceTypes.ForEach(dt => dt.ControlGear.NewAddress = (e.UserState as ChangeAddressListItem).NewShortAddress);
                         cg.NewAddress = (e.UserState as ChangeAddressListItem).NewShortAddress;
                     });
                 }
