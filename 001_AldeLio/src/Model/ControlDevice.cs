@@ -161,6 +161,15 @@ namespace AldeLio.Model
             }
         }
 
+        /// <summary>
+        /// apply an action to the instance with the given instance address, if the device has one
+        /// </summary>
+        private static void ApplyToInstance(ControlDevice cd, byte instanceAddress, Action<IControlDeviceInstanceType> action)
+        {
+            IControlDeviceInstanceType instance = cd.Instances.Find(b => b.InstanceAddress == instanceAddress);
+            if(instance != null) action(instance);
+        }
+
         #region event handler
         /// <summary>
         /// SetPowerCycleNotification
@@ -296,7 +305,7 @@ namespace AldeLio.Model
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
                         // The instance is looked up by instance address on each selected device.
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).Enable = enableInstance;
+                        ApplyToInstance(cd, instanceAddress, i => i.Enable = enableInstance);
                         cd.WriteEnableState = false;
                     });
             }
@@ -304,7 +313,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).Enable = enableInstance;
+                        ApplyToInstance(cd, instanceAddress, i => i.Enable = enableInstance);
                         cd.WriteEnableState = false;
                     });
             }
@@ -312,7 +321,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == 0xFF).ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).Enable = enableInstance;
+                        ApplyToInstance(cd, instanceAddress, i => i.Enable = enableInstance);
                         cd.WriteEnableState = false;
                     });
             }
@@ -337,7 +346,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventScheme = eventScheme;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventScheme = eventScheme);
                         cd.WriteEnableState = false;
                     });
             }
@@ -345,7 +354,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventScheme = eventScheme;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventScheme = eventScheme);
                         cd.WriteEnableState = false;
                     });
             }
@@ -353,7 +362,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == 0xFF).ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventScheme = eventScheme;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventScheme = eventScheme);
                         cd.WriteEnableState = false;
                     });
             }
@@ -391,7 +400,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventFilter = eventFilter;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventFilter = eventFilter);
                         cd.WriteEnableState = false;
                     });
             }
@@ -399,7 +408,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventFilter = eventFilter;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventFilter = eventFilter);
                         cd.WriteEnableState = false;
                     });
             }
@@ -407,7 +416,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == 0xFF).ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventFilter = eventFilter;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventFilter = eventFilter);
                         cd.WriteEnableState = false;
                     });
             }
@@ -431,7 +440,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == e.Address).ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventPriority = eventPriority;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventPriority = eventPriority);
                         cd.WriteEnableState = false;
                     });
             }
@@ -439,7 +448,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventPriority = eventPriority;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventPriority = eventPriority);
                         cd.WriteEnableState = false;
                     });
             }
@@ -447,7 +456,7 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.FindAll(a => a.Address == 0xFF).ForEach(cd =>
                     {
-                        cd.Instances.Find(b => b.InstanceAddress == instanceAddress).EventPriority = eventPriority;
+                        ApplyToInstance(cd, instanceAddress, i => i.EventPriority = eventPriority);
                         cd.WriteEnableState = false;
                     });
             }
