@@ -98,9 +98,9 @@ namespace AldeLio.Model
             Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = repeatTimer);
 
             // Short updates only devices whose Address equals e.Address; if none match, only DTR0
-            // on the control gears changes. In every branch, a device with no type 1 instance at
-            // instanceAddress makes the cast null, and the assignment then throws
-            // NullReferenceException. Devices handled before that one stay updated.
+            // on the control gears changes. In the Short and BroadcastUnaddr branches, a device with
+            // no type 1 instance at instanceAddress makes the cast null, and the assignment then throws
+            // NullReferenceException; Broadcast skips such a device. Devices handled before that one stay updated.
             if (e.AddressType == DALIAddressType.Short)
             {
                 // Set repeat timer of specified control device
@@ -119,7 +119,8 @@ namespace AldeLio.Model
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
                     // Set new repeat timer for specified instance
-                    (cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01).Repeat = repeatTimer;
+                    var instance = cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01;
+                    if (instance != null) instance.Repeat = repeatTimer;
                     // After set enable state is unknown because this dialog does not affect the enable state
                     cd.WriteEnableState = false;
                 });
@@ -179,7 +180,8 @@ namespace AldeLio.Model
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
                     // Set new stuck timer for specified instance
-                    (cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01).Stuck = stuckTimer;
+                    var instance = cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01;
+                    if (instance != null) instance.Stuck = stuckTimer;
                     // After set enable state is unknown because this dialog does not affect the enable state
                     cd.WriteEnableState = false;
                 });
@@ -237,7 +239,8 @@ namespace AldeLio.Model
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
                     // Set new short timer for specified instance
-                    (cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01).Short = shortTimer;
+                    var instance = cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01;
+                    if (instance != null) instance.Short = shortTimer;
                     // After set enable state is unknown because this dialog does not affect the enable state
                     cd.WriteEnableState = false;
                 });
@@ -277,7 +280,7 @@ namespace AldeLio.Model
             Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = doubleTimer);
 
             // Every branch sets the same timer on the matched instance and clears
-            // WriteEnableState. A device with no type 1 instance at instanceAddress throws
+            // WriteEnableState. Outside Broadcast, a device with no type 1 instance at instanceAddress throws
             // NullReferenceException and ends the loop early.
             if (e.AddressType == DALIAddressType.Short)
             {
@@ -297,7 +300,8 @@ namespace AldeLio.Model
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
                     // Set new double timer for specified instance
-                    (cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01).Double = doubleTimer;
+                    var instance = cd.Instances.Find(b => b.InstanceType == 1 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType01;
+                    if (instance != null) instance.Double = doubleTimer;
                     // After set enable state is unknown because this dialog does not affect the enable state
                     cd.WriteEnableState = false;
                 });
