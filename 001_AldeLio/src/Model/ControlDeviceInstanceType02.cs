@@ -85,9 +85,9 @@ namespace AldeLio.Model
             Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = reportTimer);
 
             // With Short, every device whose Address equals e.Address is updated; if no device
-            // matches, nothing changes. In every branch, a device with no type 2 instance at
+            // matches, nothing changes. In the Short branch, a device with no type 2 instance at
             // instanceAddress makes the cast result null, and setting Report on it throws
-            // NullReferenceException.
+            // NullReferenceException; the broadcast branches skip such a device.
             if (e.AddressType == DALIAddressType.Short)
             {
                 // Set report of specified control device
@@ -106,7 +106,8 @@ namespace AldeLio.Model
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
                     // Set new report timer for specified instance
-                    (cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02).Report = reportTimer;
+                    var instance02 = cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02;
+                    if (instance02 != null) instance02.Report = reportTimer;
                     // After set enable state is unknown because this dialog does not affect the enable state
                     cd.WriteEnableState = false;
                 });
@@ -118,7 +119,8 @@ namespace AldeLio.Model
                     .ForEach(cd =>
                     {
                         // Set new report timer for specified instance
-                        (cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02).Report = reportTimer;
+                        var instance02 = cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02;
+                        if (instance02 != null) instance02.Report = reportTimer;
                         // After set enable state is unknown because this dialog does not affect the enable state
                         cd.WriteEnableState = false;
                     });
@@ -145,9 +147,9 @@ namespace AldeLio.Model
             Line.Instance.ControlGears.ForEach(cg => cg.DTR0 = deadtimeTimer);
 
             // BroadcastUnaddr selects devices whose Address is 0xff, meaning devices with no short
-            // address. Broadcast updates every device. Any selected device without a matching type
-            // 2 instance throws NullReferenceException partway through the loop, and the devices
-            // already updated stay changed.
+            // address. Broadcast updates every device. In the Short branch, a selected device without
+            // a matching type 2 instance throws NullReferenceException partway through the loop, and
+            // the devices already updated stay changed; the broadcast branches skip such a device.
             if (e.AddressType == DALIAddressType.Short)
             {
                 // Set deadtime of specified control device
@@ -166,7 +168,8 @@ namespace AldeLio.Model
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
                     // Set new deadtime timer for specified instance
-                    (cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02).Deadtime = deadtimeTimer;
+                    var instance02 = cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02;
+                    if (instance02 != null) instance02.Deadtime = deadtimeTimer;
                     // After set enable state is unknown because this dialog does not affect the enable state
                     cd.WriteEnableState = false;
                 });
@@ -178,7 +181,8 @@ namespace AldeLio.Model
                     .ForEach(cd =>
                     {
                         // Set new deadtime timer for specified instance
-                        (cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02).Deadtime = deadtimeTimer;
+                        var instance02 = cd.Instances.Find(b => b.InstanceType == 2 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType02;
+                        if (instance02 != null) instance02.Deadtime = deadtimeTimer;
                         // After set enable state is unknown because this dialog does not affect the enable state
                         cd.WriteEnableState = false;
                     });
