@@ -286,8 +286,8 @@ namespace AldeLio.Model
             // no device.
             if (e.AddressType == DALIAddressType.Broadcast)
             { 
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd =>
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                         { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Hold = hold;
                          cd.WriteEnableState = false; });
             }
@@ -329,8 +329,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             {
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                          { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Report = report;
                          cd.WriteEnableState = false; });  
                }
@@ -370,8 +370,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             {
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                          { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Deadtime = deadtime; 
                          cd.WriteEnableState = false; });  
             }
@@ -411,8 +411,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             {
-                // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+                // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                        { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionRange = detectionRange; 
                          cd.WriteEnableState = false; });  
                }
@@ -452,8 +452,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             {
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                        { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionSensitivity = detectionSensitivity; 
                          cd.WriteEnableState = false; });  
             }
@@ -489,8 +489,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             { 
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                         { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Hold = hold;
                          cd.WriteEnableState = false; });  
             }
@@ -525,8 +525,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             { 
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                         { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Report = report;
                          cd.WriteEnableState = false; });  
             }
@@ -561,8 +561,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             { 
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                         { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).Deadtime = deadtime; 
                          cd.WriteEnableState = false; });  
             }
@@ -597,8 +597,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             { 
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                        { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionRange = detectionRange; 
                          cd.WriteEnableState = false; });  
             }
@@ -634,8 +634,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             { 
-             // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+             // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                        { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).DetectionSensitivity = detectionSensitivity; 
                          cd.WriteEnableState = false; });  
             }
@@ -673,8 +673,8 @@ namespace AldeLio.Model
             }
             if (e.AddressType == DALIAddressType.Broadcast)
             { 
-            // Broadcast, alle ControlDevices ändern
-                         Line.Instance.ControlDevices.ForEach(cd => 
+            // Broadcast, alle ControlDevices mit dieser Instanz ändern
+                         Line.Instance.ControlDevices.FindAll(cd => cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address)) != null).ForEach(cd =>
                        { ((ControlDeviceInstanceType03)cd.Instances.Find(a => (a.InstanceType == 3) && (a.InstanceAddress == address))).OccupancyCapabilities = occupancyCapabilities; 
                          cd.WriteEnableState = false; });  
             }
