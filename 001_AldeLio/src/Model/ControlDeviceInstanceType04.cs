@@ -215,11 +215,13 @@ namespace AldeLio.Model
             }
             else if (e.AddressType == DALIAddressType.Broadcast)
             {
-                // Broadcast reaches every control device, unaddressed ones included, so each must
-                // hold a type 4 instance with this instance address or the lookup inside throws.
+                // Broadcast reaches every control device, unaddressed ones included; devices
+                // without a type 4 instance at this instance address keep no report value.
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
-                    (cd.Instances.Find(b => b.InstanceType == 0x04 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType04).Report = report;
+                    ControlDeviceInstanceType04 instance = cd.Instances.Find(b => b.InstanceType == 0x04 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType04;
+                    if (instance != null)
+                        instance.Report = report;
                     cd.WriteEnableState = false;
                 });
             }
@@ -277,7 +279,9 @@ namespace AldeLio.Model
             {
                 Line.Instance.ControlDevices.ForEach(cd =>
                 {
-                    (cd.Instances.Find(b => b.InstanceType == 0x04 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType04).Deadtime = deadtime;
+                    ControlDeviceInstanceType04 instance = cd.Instances.Find(b => b.InstanceType == 0x04 && b.InstanceAddress == instanceAddress) as ControlDeviceInstanceType04;
+                    if (instance != null)
+                        instance.Deadtime = deadtime;
                     cd.WriteEnableState = false;
                 });
             }
