@@ -104,9 +104,9 @@ namespace AldeLio.Model
             set
             {
                 // Switching to 0 stores the level that was active before, so GoToLastActiveLevel
-                // can restore it. Setting 0 while already at 0 stores 0, and GoToLastActiveLevel
-                // ignores a stored 0.
-                if (value == 0)
+                // can restore it. Setting 0 while already at 0, or from an unknown level, keeps
+                // the stored level.
+                if (value == 0 && this.actualLevel > 0)
                 {
                     this.LastActiveLevel = this.actualLevel;
                 }
@@ -496,9 +496,8 @@ namespace AldeLio.Model
                     {
                         // The step is steps per second divided by 5, rounded; for example, 45
                         // steps per second gives 9. Math.Round rounds a midpoint to the even
-                        // number. The byte cast wraps on overflow, and the result is not clamped
-                        // to MaxLevel.
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        // number. The result is capped at MaxLevel.
+                        cg.ActualLevel = (byte)Math.Min((int)cg.MaxLevel, (byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -510,7 +509,7 @@ namespace AldeLio.Model
                 {
                     if (cg.ActualLevel < cg.MaxLevel)
                     {
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        cg.ActualLevel = (byte)Math.Min((int)cg.MaxLevel, (byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -522,7 +521,7 @@ namespace AldeLio.Model
                 {
                     if (cg.ActualLevel < cg.MaxLevel)
                     {
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        cg.ActualLevel = (byte)Math.Min((int)cg.MaxLevel, (byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -534,7 +533,7 @@ namespace AldeLio.Model
                 {
                     if (cg.ActualLevel < cg.MaxLevel)
                     {
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        cg.ActualLevel = (byte)Math.Min((int)cg.MaxLevel, (byte)cg.ActualLevel + (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -564,12 +563,11 @@ namespace AldeLio.Model
                 Line.Instance.ControlGears.FindAll(a => a.Address == e.Address).ForEach(cg =>
                 {
                     // Same rule as Up, in the other direction. A null operand skips the change,
-                    // and the result is not clamped to MinLevel.
+                    // and the result stops at MinLevel.
                     if (cg.ActualLevel > cg.MinLevel)
                     {
-                        // Byte arithmetic wraps below 0, so a step larger than the level gives a
-                        // high value.
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        // A step larger than the distance to MinLevel stops at MinLevel.
+                        cg.ActualLevel = (byte)Math.Max((int)cg.MinLevel, (byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -581,7 +579,7 @@ namespace AldeLio.Model
                 {
                     if (cg.ActualLevel > cg.MinLevel)
                     {
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        cg.ActualLevel = (byte)Math.Max((int)cg.MinLevel, (byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -593,7 +591,7 @@ namespace AldeLio.Model
                 {
                     if (cg.ActualLevel > cg.MinLevel)
                     {
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        cg.ActualLevel = (byte)Math.Max((int)cg.MinLevel, (byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -605,7 +603,7 @@ namespace AldeLio.Model
                 {
                     if (cg.ActualLevel > cg.MinLevel)
                     {
-                        cg.ActualLevel = (byte)((byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
+                        cg.ActualLevel = (byte)Math.Max((int)cg.MinLevel, (byte)cg.ActualLevel - (byte)Math.Round((double)((double)DALIFadeRateExtensions.GetStepsPreSec(cg.FadeRate) / (double)5)));
                     }
 
                     cg.WriteEnableState = false;
@@ -1421,9 +1419,9 @@ namespace AldeLio.Model
                 {
                     cg.MinLevel = minLevel;
 
-                    // Any actual level above the new minimum is set to the new minimum. Null skips
-                    // this.
-                    if (cg.ActualLevel > minLevel)
+                    // A lit level below the new minimum is raised to the new minimum. Off and null
+                    // skip this.
+                    if (cg.ActualLevel > 0 && cg.ActualLevel < minLevel)
                     {
                         cg.ActualLevel = minLevel;
                     }
@@ -1437,7 +1435,7 @@ namespace AldeLio.Model
                 {
                     cg.MinLevel = minLevel;
 
-                    if (cg.ActualLevel > minLevel)
+                    if (cg.ActualLevel > 0 && cg.ActualLevel < minLevel)
                     {
                         cg.ActualLevel = minLevel;
                     }
@@ -1451,7 +1449,7 @@ namespace AldeLio.Model
                 {
                     cg.MinLevel = minLevel;
 
-                    if (cg.ActualLevel > minLevel)
+                    if (cg.ActualLevel > 0 && cg.ActualLevel < minLevel)
                     {
                         cg.ActualLevel = minLevel;
                     }
@@ -1465,7 +1463,7 @@ namespace AldeLio.Model
                 {
                     cg.MinLevel = minLevel;
 
-                    if (cg.ActualLevel > minLevel)
+                    if (cg.ActualLevel > 0 && cg.ActualLevel < minLevel)
                     {
                         cg.ActualLevel = minLevel;
                     }
