@@ -91,7 +91,7 @@ namespace AldeLio.Model
 					.FindAll(gear => gear.Groups[e.Address].GetValueOrDefault())
 					.ForEach(cg =>
 					{
-						(cg.DeviceTypes.Find(dt => dt.DeviceType == 04) as ControlGearDeviceType04).DimmingCurve = dimmingCurve;
+						if (cg.DeviceTypes.Find(dt => dt.DeviceType == 04) is ControlGearDeviceType04 dt04) dt04.DimmingCurve = dimmingCurve;
 						cg.WriteEnableState = false;
 					});
 			}
@@ -100,7 +100,7 @@ namespace AldeLio.Model
 				Line.Instance.ControlGears
 					.ForEach(cg =>
 					{
-						(cg.DeviceTypes.Find(dt => dt.DeviceType == 04) as ControlGearDeviceType04).DimmingCurve = dimmingCurve;
+						if (cg.DeviceTypes.Find(dt => dt.DeviceType == 04) is ControlGearDeviceType04 dt04) dt04.DimmingCurve = dimmingCurve;
 						cg.WriteEnableState = false;
 					});
 			}
