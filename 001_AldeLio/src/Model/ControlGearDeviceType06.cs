@@ -221,14 +221,18 @@ namespace AldeLio.Model
                         new Action<ControlGear>(
                             (cg) =>
                             {
-                                (cg.DeviceTypes.Find(
+                                ControlGearDeviceType06 dt06 = cg.DeviceTypes.Find(
                                     new Predicate<IControlGearDeviceType>(
                                         (a) =>
                                         {
                                             return a.DeviceType == 6;
                                         }
                                     )
-                                ) as ControlGearDeviceType06).DimmingCurve = senderObj.DimmingCurve;
+                                ) as ControlGearDeviceType06;
+                                if (dt06 != null)
+                                {
+                                    dt06.DimmingCurve = senderObj.DimmingCurve;
+                                }
 
                                 cg.WriteEnableState = false;
                             }
@@ -242,14 +246,18 @@ namespace AldeLio.Model
                         new Action<ControlGear>(
                             (cg) =>
                             {
-                                (cg.DeviceTypes.Find(
+                                ControlGearDeviceType06 dt06 = cg.DeviceTypes.Find(
                                     new Predicate<IControlGearDeviceType>(
                                         (a) =>
                                         {
                                             return a.DeviceType == 6;
                                         }
                                     )
-                                ) as ControlGearDeviceType06).DimmingCurve = senderObj.DimmingCurve;
+                                ) as ControlGearDeviceType06;
+                                if (dt06 != null)
+                                {
+                                    dt06.DimmingCurve = senderObj.DimmingCurve;
+                                }
 
                                 cg.WriteEnableState = false;
                             }
@@ -362,14 +370,18 @@ namespace AldeLio.Model
                         new Action<ControlGear>(
                             (cg) =>
                             {
-                                (cg.DeviceTypes.Find(
+                                ControlGearDeviceType06 dt06 = cg.DeviceTypes.Find(
                                     new Predicate<IControlGearDeviceType>(
                                         (a) =>
                                         {
                                             return a.DeviceType == 6;
                                         }
                                     )
-                                ) as ControlGearDeviceType06).FastFadeTime = senderObj.FastFadeTime;
+                                ) as ControlGearDeviceType06;
+                                if (dt06 != null)
+                                {
+                                    dt06.FastFadeTime = senderObj.FastFadeTime;
+                                }
 
                                 cg.WriteEnableState = false;
                             }
@@ -382,14 +394,18 @@ namespace AldeLio.Model
                         new Action<ControlGear>(
                             (cg) =>
                             {
-                                (cg.DeviceTypes.Find(
+                                ControlGearDeviceType06 dt06 = cg.DeviceTypes.Find(
                                     new Predicate<IControlGearDeviceType>(
                                         (a) =>
                                         {
                                             return a.DeviceType == 6;
                                         }
                                     )
-                                ) as ControlGearDeviceType06).FastFadeTime = senderObj.FastFadeTime;
+                                ) as ControlGearDeviceType06;
+                                if (dt06 != null)
+                                {
+                                    dt06.FastFadeTime = senderObj.FastFadeTime;
+                                }
 
                                 cg.WriteEnableState = false;
                             }
