@@ -379,14 +379,20 @@ namespace AldeLio.Model
 				case DALIAddressType.Group:
 					// e.Address indexes Groups directly, so it has to lie within that collection.
 					Line.Instance.ControlGears.FindAll(a => (a.Groups[(int)e.Address] == true)).ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).UpSwitchOnThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.UpSwitchOnThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
 
 				case DALIAddressType.Broadcast:
 					Line.Instance.ControlGears.ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).UpSwitchOnThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.UpSwitchOnThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
@@ -428,14 +434,20 @@ namespace AldeLio.Model
 
 				case DALIAddressType.Group:
 					Line.Instance.ControlGears.FindAll(a => (a.Groups[(int)e.Address] == true)).ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).UpSwitchOffThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.UpSwitchOffThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
 
 				case DALIAddressType.Broadcast:
 					Line.Instance.ControlGears.ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).UpSwitchOffThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.UpSwitchOffThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
@@ -476,14 +488,20 @@ namespace AldeLio.Model
 
 				case DALIAddressType.Group:
 					Line.Instance.ControlGears.FindAll(a => (a.Groups[(int)e.Address] == true)).ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).DownSwitchOnThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.DownSwitchOnThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
 
 				case DALIAddressType.Broadcast:
 					Line.Instance.ControlGears.ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).DownSwitchOnThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.DownSwitchOnThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
@@ -524,14 +542,20 @@ namespace AldeLio.Model
 
 				case DALIAddressType.Group:
 					Line.Instance.ControlGears.FindAll(a => (a.Groups[(int)e.Address] == true)).ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).DownSwitchOffThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.DownSwitchOffThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
 
 				case DALIAddressType.Broadcast:
 					Line.Instance.ControlGears.ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).DownSwitchOffThreshold = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.DownSwitchOffThreshold = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
@@ -580,7 +604,10 @@ namespace AldeLio.Model
 
 				case DALIAddressType.Broadcast:
 					Line.Instance.ControlGears.ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).GearType = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.GearType = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
@@ -629,7 +656,10 @@ namespace AldeLio.Model
 
 				case DALIAddressType.Broadcast:
 					Line.Instance.ControlGears.ForEach(cg => {
-						((cg.DeviceTypes.Find(a => (a.DeviceType == 7))) as ControlGearDeviceType07).Features = value;
+						var deviceType07 = cg.DeviceTypes.Find(a => (a.DeviceType == 7)) as ControlGearDeviceType07;
+						if (deviceType07 != null) {
+							deviceType07.Features = value;
+						}
 						cg.WriteEnableState = false;
 					});
 				break;
