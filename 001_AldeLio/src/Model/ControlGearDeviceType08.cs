@@ -144,7 +144,7 @@ namespace AldeLio.Model
                     });
                     break;
                 case DALIAddressType.Broadcast:
-                    Line.Instance.ControlGears.ForEach(cg =>
+                    Line.Instance.ControlGears.FindAll(a => a.DeviceTypes.Find(d => d.DeviceType == 8) is ControlGearDeviceType08).ForEach(cg =>
                     {
                         (cg.DeviceTypes.Find(a => a.DeviceType == 8) as ControlGearDeviceType08).ColourTemperature = colourTemperature;
                         cg.WriteEnableState = false;
