@@ -804,6 +804,8 @@ namespace AldeLio.Model
             this.ControlGear.MemoryBanks[206][27] = 0x00;
             this.ControlGear.MemoryBanks[206][29] = 0x00;
             this.ControlGear.MemoryBanks[206][31] = 0x00;
+            this.LightSourceStartCounterResettable = 0;
+            this.LightSourceOnTimeResettable = 0;
         }
 
         #endregion Methods
