@@ -72,10 +72,10 @@ namespace AldeLio.Commands.Part103
                     break;
 
                 case DALIAddressType.Group:
-                    // The 0x9F mask also clears Address bit 4, so only groups 0–15 are distinct.
-                    // Group 16 encodes as 0x81, like group 0.
+                    // The 0xBF mask keeps Address bits 0–4, so groups 0–31 are distinct.
+                    // Group 16 encodes as 0xA1.
                     this.AddressByte = (byte)(this.Address << 1);
-                    this.AddressByte &= 0x9F;
+                    this.AddressByte &= 0xBF;
                     this.AddressByte |= 0x81;
                     break;
 

@@ -64,9 +64,9 @@ namespace AldeLio.Commands.Part103
 
                 case DALIAddressType.Group:
                     this.AddressByte = (byte)(this.Address << 1);
-                    // The 0x9F mask keeps only Address bits 0–3. Group 5 gives 0x8B, and group 16
-                    // wraps to 0x81.
-                    this.AddressByte &= 0x9F;
+                    // The 0xBF mask keeps Address bits 0–4. Group 5 gives 0x8B, and group 16
+                    // gives 0xA1.
+                    this.AddressByte &= 0xBF;
                     this.AddressByte |= 0x81;
                     break;
 

@@ -70,9 +70,9 @@ namespace AldeLio.Commands.Part103
 
                 case DALIAddressType.Group:
                     this.AddressByte = (byte)(this.Address << 1);
-                    // The 0x9F mask keeps only Address bits 0–3, so group 16 encodes the same as
-                    // group 0 (0x81).
-                    this.AddressByte &= 0x9F;
+                    // The 0xBF mask keeps Address bits 0–4, so group 16 encodes as 0xA1 and
+                    // group 0 as 0x81.
+                    this.AddressByte &= 0xBF;
                     this.AddressByte |= 0x81;
                     break;
 
