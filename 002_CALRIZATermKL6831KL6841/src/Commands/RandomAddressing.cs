@@ -101,6 +101,7 @@ namespace CALRIZATermKL6831KL6841.Commands
                 }
                 if (TimeoutFlag)
                 {
+                     Helper.WriteControlWord(this.TerminalInfo, this.DeviceCommunicationInterface, (UInt16)(LocalControlWord & 0xFDFF));
                      throw new TimeoutTerminalResponseException();
                 }
 
