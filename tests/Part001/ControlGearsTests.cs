@@ -62,6 +62,12 @@ namespace Tests.Part001
                 Assert.Equal(" False", Shown());
                 value.Text = "abc";
                 Assert.Equal(" False", Shown());
+                variables.SelectedIndex = 63; // colour temperature Tc: A0 has no device type 8, A1 has
+                Set<TextBox>(view, "textBoxShortAddresses").Text = "0-1";
+                value.Text = "4000";
+                DaliHost.Click(view, "buttonWrite");
+                Assert.Empty(host.Messages);
+                Assert.Equal(250, host.Terminal.Gears[1].Value(8, 0xFA, 2));
                 variables.SelectedIndex = 59; // short address 12
                 Set<TextBox>(view, "textBoxShortAddresses").Text = "3";
                 Set<ComboBox>(view, "comboBoxSetValue").SelectedIndex = 12;
@@ -102,10 +108,12 @@ namespace Tests.Part001
                 Set<TabControl>(view, "tabControlControlGears").SelectedIndex = 1;
                 Set<TabControl>(view, "tabControlAddressing").SelectedIndex = 1;
                 DataGridView grid = Set<DataGridView>(view, "dataGridViewChangeAddress");
+                grid.Rows[0].Cells[1].Value = "1";
+                grid.Rows[1].Cells[1].Value = "0";
                 grid.Rows[2].Cells[1].Value = "20";
                 grid.Rows[5].Cells[1].Value = "255";
                 DaliHost.Click(view, "buttonStartChangeAddresses");
-                Assert.Equal(new[] { 0, 1, 20, 3, 4, 255, 6, 7, 255, 255 }, host.Terminal.Gears.Select(g => g.ShortAddress));
+                Assert.Equal(new[] { 1, 0, 20, 3, 4, 255, 6, 7, 255, 255 }, host.Terminal.Gears.Select(g => g.ShortAddress));
                 Assert.Equal("0 1 3 4 6 7 20", string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value)));
                 Assert.Equal(new[] { "A0", "A1", "A3", "A4", "A6", "A7", "A20" }, DaliHost.Nodes(DaliHost.Find<TreeView>(host.Control, "treeViewDevices").Nodes)
                     .Where(n => n.Name == "ControlGear").Select(n => n.Text.Split(' ').Last()));

@@ -72,6 +72,7 @@ namespace Tests.Part001
                 DaliGear gear = host.Terminal.Gears.Single(g => g.ShortAddress == 3);
                 DaliHost.Click(view, "buttonRead");
                 Assert.StartsWith(gear.Value(4, 0xF3) + " (", DaliHost.Find<TextBox>(view, "textBoxRMSSupplyVoltage").Text);
+                Assert.Equal(gear.Value(4, 0xF8) + " (1500 mA)", DaliHost.Find<TextBox>(view, "textBoxLoadRating").Text); // 150 mA steps
 
                 TabControl tabs = DaliHost.Find<TabControl>(view, "tabControlControlGearDT4");
                 tabs.SelectedIndex = 1;
