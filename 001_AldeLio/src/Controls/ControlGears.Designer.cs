@@ -208,8 +208,8 @@ namespace AldeLio.Controls
             this.comboBoxVariables.Bounds = new Rectangle(150, 45, 400, 32);
             this.comboBoxVariables.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBoxVariables.MaxDropDownItems = 20;
-            // The switches in ControlGears.2.cs and .4.cs work on the index of these items
-            // (see VariablesControlGears).
+            // The switches in ControlGears.WriteVariable.cs and .VariableSelection.cs work on the
+            // index of these items (see VariablesControlGears).
             this.comboBoxVariables.Items.AddRange(new object[] {
                 "Direct Arc Power Control", "Min Level", "Max Level", "Fade Rate", "Fade Time", "Extended Fade Time",
                 "Power On Level", "System Failure Level" });
