@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Part001
 {
-    /// <summary>The view of one control gear (ControlGear, tree nodes "ControlGear"): jobs A10-A13.</summary>
+    /// <summary>The view of one control gear (ControlGear, tree nodes "ControlGear").</summary>
     public class ControlGearTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Part001
 {
-    /// <summary>The control gear list (ControlGears, the view of the tree root "Control gears"): jobs A04-A09.</summary>
+    /// <summary>The control gear list (ControlGears, the view of the tree root "Control gears").</summary>
     public class ControlGearsTests
     {
         [Fact]

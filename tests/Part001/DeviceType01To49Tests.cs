@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Part001
 {
-    /// <summary>The panels of device types 1 (A14), 2, 3, 5, 49 (A15) and 4 (A16) on the sample bus.</summary>
+    /// <summary>The panels of device types 1, 2, 3, 5, 49 and 4 on the sample bus.</summary>
     public class DeviceType01To49Tests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Part001
 {
-    /// <summary>The panels of device types 6 (A17), 7 (A18) and 8 (A19) on the sample bus.</summary>
+    /// <summary>The panels of device types 6, 7 and 8 on the sample bus.</summary>
     public class DeviceType06To08Tests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Part001
 {
-    /// <summary>The panels of device types 50, 51 and 52 (A20) of the gear at short address 0 on the sample bus.</summary>
+    /// <summary>The panels of device types 50, 51 and 52 of the gear at short address 0 on the sample bus.</summary>
     public class DeviceType50To52Tests
     {
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests.Part002
 {
     /// <summary>
-    /// Jobs B01-B06 of the SMI control as the host example joins it to the stand-in (bus-smi.xml:
+    /// The jobs of the SMI control as the host example joins it to the stand-in (bus-smi.xml:
     /// A0 0x12345678, A1 0x0A0B0C0D, A4 0x00C0FFEE).
     /// </summary>
     public sealed class SmiJobsTests : IDisposable
