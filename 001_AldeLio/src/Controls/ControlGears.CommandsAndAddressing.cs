@@ -40,7 +40,7 @@ namespace AldeLio.Controls
                     // user is told, and the controls stay enabled because nothing was started.
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
@@ -49,17 +49,17 @@ namespace AldeLio.Controls
                         // is in progress.
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -82,23 +82,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -120,23 +120,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -158,23 +158,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -196,23 +196,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -234,23 +234,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -272,23 +272,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -310,23 +310,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -348,23 +348,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -386,23 +386,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -428,23 +428,23 @@ namespace AldeLio.Controls
                     commandSequence.addressList = this.CreateDeviceAddressList();
                     if (commandSequence.addressList == null)
                     {
-                        int num = (int)MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(Resources.InputFieldContainsInvalidCharacter, Resources.InputError, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
                     {
                         this.progressBar.Visible = true;
                         this.DisableControls();
-                        this.backgroundWorkerExecuteCommands.RunWorkerAsync((object)commandSequence);
+                        this.backgroundWorkerExecuteCommands.RunWorkerAsync(commandSequence);
                     }
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -455,7 +455,7 @@ namespace AldeLio.Controls
             // The completed handler then treats the run as finished with nothing to report.
             if (!(e.Argument is CommandSequence))
             {
-                e.Result = (object)null;
+                e.Result = null;
             }
             else
             {
@@ -496,7 +496,7 @@ namespace AldeLio.Controls
                 // The command itself is the result, holding the last address it was sent to. The
                 // completed handler tests its type to decide whether an address change must be
                 // announced.
-                e.Result = (object)argument.command;
+                e.Result = argument.command;
             }
         }
 
@@ -520,7 +520,7 @@ namespace AldeLio.Controls
                 // button's catch blocks. Only its message is shown.
                 if (e.Error != null)
                 {
-                    int num = (int)MessageBox.Show(e.Error.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(e.Error.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
@@ -536,7 +536,7 @@ namespace AldeLio.Controls
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -628,16 +628,16 @@ namespace AldeLio.Controls
                     // 0 to stop the animation.
                     this.progressBarAddressing.MarqueeAnimationSpeed = 1;
                     this.DisableControls();
-                    this.backgroundWorkerAddressing.RunWorkerAsync((object)new object[] { (byte)this.comboBoxStartWithAddress.SelectedIndex, this.checkBoxOpticalFeedback.Checked, this.checkBoxCompleteNewInstallation.Checked });
+                    this.backgroundWorkerAddressing.RunWorkerAsync(new object[] { (byte)this.comboBoxStartWithAddress.SelectedIndex, this.checkBoxOpticalFeedback.Checked, this.checkBoxCompleteNewInstallation.Checked });
                 }
             }
             catch (ApplicationException ex)
             {
-                int num = (int)MessageBox.Show(ex.Message, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -666,7 +666,7 @@ namespace AldeLio.Controls
             // is not handed over.
             addressingInfo.errorCode = randomAddressing.ErrorCode;
             addressingInfo.addressedDevices = randomAddressing.AddressedDevices;
-            e.Result = (object)addressingInfo;
+            e.Result = addressingInfo;
         }
 
         private void BackgroundWorkerAddressing_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -684,7 +684,7 @@ namespace AldeLio.Controls
                 // case, so it must not be read.
                 if (e.Error != null)
                 {
-                    int num1 = (int)MessageBox.Show(e.Error.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(e.Error.Message, Resources.ErrorWhileExecutingDALICommand, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
@@ -697,32 +697,32 @@ namespace AldeLio.Controls
                             // whether to scan the addressed devices.
                             if (((AddressingInfo)e.Result).addressedDevices == 1)
                             {
-                                dialogResult = MessageBox.Show(string.Format("{0} {1}", (object)((AddressingInfo)e.Result).addressedDevices, (object)Resources.AddressedDevice) + Environment.NewLine + Resources.ScanAddressedDevice, Resources.Addressing, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                dialogResult = MessageBox.Show(string.Format("{0} {1}", ((AddressingInfo)e.Result).addressedDevices, Resources.AddressedDevice) + Environment.NewLine + Resources.ScanAddressedDevice, Resources.Addressing, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 break;
                             }
                             if (((AddressingInfo)e.Result).addressedDevices > 1)
                             {
-                                dialogResult = MessageBox.Show(string.Format("{0} {1}", (object)((AddressingInfo)e.Result).addressedDevices, (object)Resources.AddressedDevices) + Environment.NewLine + Resources.ScanAddressedDevices, Resources.Addressing, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                dialogResult = MessageBox.Show(string.Format("{0} {1}", ((AddressingInfo)e.Result).addressedDevices, Resources.AddressedDevices) + Environment.NewLine + Resources.ScanAddressedDevices, Resources.Addressing, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 break;
                             }
                             // With no device addressed, only an OK box is shown. A scan is not
                             // offered, so the finished event is never raised.
-                            int num3 = (int)MessageBox.Show(string.Format("{0} {1}", (object)((AddressingInfo)e.Result).addressedDevices, (object)Resources.AddressedDevices), Resources.Addressing, MessageBoxButtons.OK, MessageBoxIcon.Question);
+                            MessageBox.Show(string.Format("{0} {1}", ((AddressingInfo)e.Result).addressedDevices, Resources.AddressedDevices), Resources.Addressing, MessageBoxButtons.OK, MessageBoxIcon.Question);
                             break;
                         case 220:
-                            int num5 = (int)MessageBox.Show(Resources.ShortCircuitOnTheBus, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show(Resources.ShortCircuitOnTheBus, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             break;
                         case 224:
-                            int num6 = (int)MessageBox.Show(Resources.NoFreeShortAddressAvailable, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show(Resources.NoFreeShortAddressAvailable, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             break;
                         case 240:
-                            int num7 = (int)MessageBox.Show(Resources.MultipleDevicesWithTheSameLongAddress, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show(Resources.MultipleDevicesWithTheSameLongAddress, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             break;
                         case 254:
-                            int num8 = (int)MessageBox.Show(Resources.ProgrammingShortAddressFailedThreeTimes, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show(Resources.ProgrammingShortAddressFailedThreeTimes, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             break;
                         default:
-                            int num9 = (int)MessageBox.Show(Resources.UnknownErrorOccurredWhileAddressing, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show(Resources.UnknownErrorOccurredWhileAddressing, Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             break;
                     }
                 }
@@ -733,7 +733,7 @@ namespace AldeLio.Controls
             }
             catch (Exception ex)
             {
-                int num = (int)MessageBox.Show(ex.ToString(), Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.ToString(), Resources.ErrorAddressing, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
@@ -743,14 +743,14 @@ namespace AldeLio.Controls
             this.dataGridViewChangeAddress.Rows.Clear();
             // This sorts the shared device list in place by address, not a copy. Every other user
             // of that list sees the new order too.
-            Line.Instance.ControlGears.Sort((Comparison<Model.ControlGear>)((d1, d2) => d1.Address.CompareTo(d2.Address)));
+            Line.Instance.ControlGears.Sort((d1, d2) => d1.Address.CompareTo(d2.Address));
             // Both cells start with the device's current address. The second one can therefore be
             // edited to a new address while the first keeps the old address.
-            foreach (Model.ControlGear controlGear in (List<Model.ControlGear>)Line.Instance.ControlGears)
+            foreach (Model.ControlGear controlGear in Line.Instance.ControlGears)
                 this.dataGridViewChangeAddress.Rows.Add(new object[2]
                 {
-                    (object) controlGear.Address.ToString(),
-                    (object) controlGear.Address.ToString()
+                    controlGear.Address.ToString(),
+                    controlGear.Address.ToString()
                 });
         }
     }
