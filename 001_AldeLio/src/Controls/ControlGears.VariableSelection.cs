@@ -23,9 +23,9 @@ namespace AldeLio.Controls
             labelVariableValue.Visible = false;
             labelVariableValuePercent.Visible = false;
             textBoxVariableValue.Visible = false;
-            // MaxLength goes back to 3 on every selection because case 63 raises it to 5. Without
-            // this line, a level field shown after a colour temperature would still accept five
-            // digits.
+            // MaxLength goes back to 3 on every selection because Colour Temperature Tc raises it
+            // to 5. Without this line, a level field shown after a colour temperature would still
+            // accept five digits.
             textBoxVariableValue.MaxLength = 3;
             textBoxVariableValuePercent.Visible = false;
 
@@ -35,7 +35,7 @@ namespace AldeLio.Controls
             // reset above.
             switch (comboBoxVariables.SelectedIndex)
             {
-                case 0:  // DALI Gears Set Variable 0: ACTUAL LEVEL
+                case (int)VariablesControlGears.DirectArcPowerControl:
                     // Level cases do not touch buttonWrite. Writing for them depends on whatever
                     // state the button was already in.
                     textBoxVariableValue.Visible = true;
@@ -50,7 +50,7 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case 1:  // DALI Gears Set Variable 1: MINIMUM LEVEL [1...254]
+                case (int)VariablesControlGears.MinLevel:
                     textBoxVariableValue.Visible = true;
                     textBoxVariableValue.Text = "254";
                     labelVariableValue.Visible = true;
@@ -60,7 +60,7 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case 2:  // DALI Gears Set Variable 2: MAXIMUM LEVEL [1...254]
+                case (int)VariablesControlGears.MaxLevel:
                     textBoxVariableValue.Visible = true;
                     // The default here is 128, unlike the 254 used by the other level variables.
                     textBoxVariableValue.Text = "128";
@@ -71,7 +71,7 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case 3:  // DALI Gears Set Variable 3: FADE RATE
+                case (int)VariablesControlGears.FadeRate:
                     // The list is cleared before it is filled because each case reuses the same
                     // combo box. Without Clear, picking list variables one after another would
                     // stack their entries together.
@@ -104,7 +104,7 @@ namespace AldeLio.Controls
                     buttonWrite.Enabled = true;
                     break;
 
-                case 4:  // DALI Gears Set Variable 4: FADE TIME
+                case (int)VariablesControlGears.FadeTime:
                     comboBoxSetValue.Items.Clear();
                     // Index 0 is the Disabled entry. The fifteen timed entries that follow run
                     // from 700 ms up to 90500 ms, in rising order.
@@ -131,7 +131,7 @@ namespace AldeLio.Controls
                     buttonWrite.Enabled = true;
                     break;
 
-                case 5:  // DALI Gears Set Variable 5: EXTENDED FADE TIME
+                case (int)VariablesControlGears.ExtendedFadeTime:
                     comboBoxSetValue.Items.Clear();
                     comboBoxSetValue.Items.Add(DALIExtendedFadeTimeMultiplier.Disabled.GetString());
                     // The 65 items follow a fixed layout. Index 0 is Disabled, then four blocks of
@@ -214,7 +214,7 @@ namespace AldeLio.Controls
                     buttonWrite.Enabled = true;
                     break;
 
-                case 6:  // DALI Gears Set Variable 6: POWER ON LEVEL
+                case (int)VariablesControlGears.PowerOnLevel:
                     textBoxVariableValue.Visible = true;
                     textBoxVariableValue.Text = "254";
                     labelVariableValue.Visible = true;
@@ -224,7 +224,7 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case 7:  // DALI Gears Set Variable 7: SYSTEM FAILURE LEVEL
+                case (int)VariablesControlGears.SystemFailureLevel:
                     textBoxVariableValue.Visible = true;
                     textBoxVariableValue.Text = "254";
                     labelVariableValue.Visible = true;
@@ -234,9 +234,9 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case int n when (n>=8 && n <=23):  // DALI Gears Set Variable 8 - 23: USER VARIABLES [0...255]
+                case int n when (n >= (int)VariablesControlGears.Scene0 && n <= (int)VariablesControlGears.Scene15):
                     textBoxVariableValue.Visible = true;
-                    // All sixteen user variables share the same input and a default of 255, the
+                    // All sixteen scenes share the same input and a default of 255, the
                     // top of the stated range.
                     textBoxVariableValue.Text = "255";
                     labelVariableValue.Visible = true;
@@ -246,17 +246,17 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case int n when (n>=24 && n <=39):  // DALI Gears Set Variable 24 - 39
+                case int n when (n >= (int)VariablesControlGears.Group0 && n <= (int)VariablesControlGears.Group15):
                     // For variables 24 to 55 no input is shown; selecting one only enables
                     // writing.
                     buttonWrite.Enabled = true;
                     break;
 
-                case int n when (n>=40 && n <=55):  // DALI Gears Set Variable 40 - 55
+                case int n when (n >= (int)VariablesControlGears.RemoveToGroup0 && n <= (int)VariablesControlGears.RemoveToGroup15):
                     buttonWrite.Enabled = true;
                     break;
 
-                case 56:  // DALI Gears Set Variable 56: RED LEVEL
+                case (int)VariablesControlGears.SetDTR0:
                     textBoxVariableValue.Visible = true;
                     textBoxVariableValue.Text = "254";
                     labelVariableValue.Visible = true;
@@ -266,7 +266,7 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case 57:  // DALI Gears Set Variable 57: GREEN LEVEL
+                case (int)VariablesControlGears.SetDTR1:
                     textBoxVariableValue.Visible = true;
                     textBoxVariableValue.Text = "254";
                     labelVariableValue.Visible = true;
@@ -276,7 +276,7 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case 58:  // DALI Gears Set Variable 58: BLUE LEVEL
+                case (int)VariablesControlGears.SetDTR2:
                     textBoxVariableValue.Visible = true;
                     textBoxVariableValue.Text = "254";
                     labelVariableValue.Visible = true;
@@ -286,9 +286,9 @@ namespace AldeLio.Controls
                     labelVariableValuePercent.Text = "[%]";
                     break;
 
-                case 59:  // DALI Gears Set Variable 59: COLOUR TYPE
+                case (int)VariablesControlGears.SetShortAddress:
                     comboBoxSetValue.Items.Clear();
-                    // The colour type entries 0 to 63 sit at list indices equal to their values.
+                    // The short address entries 0 to 63 sit at list indices equal to their values.
                     // The extra mask entry breaks that match: it sits at index 64 but stands for
                     // 255, so the list index cannot be used as the value for the last entry.
                     for (var i=0;i <= 63;i++)
@@ -303,22 +303,22 @@ namespace AldeLio.Controls
                     buttonWrite.Enabled = true;
                     break;
 
-                case 60:  // DALI Gears Set Variable 60: X COORDINATE
+                case (int)VariablesControlGears.SavePersistentVariables:
                     // No input control is shown for this variable; only writing is enabled.
                     buttonWrite.Enabled = true;
                     break;
 
-                case 61:  // DALI Gears Set Variable 61: Y COORDINATE
+                case (int)VariablesControlGears.Reset:
                     buttonWrite.Enabled = true;
                     break;
 
-                case 62:  // DALI Gears Set Variable 62: ACTIVATION TIME
-                    // As with the coordinates, selecting this variable shows no input and only
+                case (int)VariablesControlGears.ResetMemoryBank:
+                    // As with Save Persistent Variables, selecting this variable shows no input and only
                     // enables writing.
                     buttonWrite.Enabled = true;
                     break;
 
-                case 63:  // DALI Gears Set Variable 63: COLOUR TEMPERATURE Tc
+                case (int)VariablesControlGears.ColourTemperatureTc:
                     // The percent field and its label stay hidden for this variable, because the
                     // reset above turned them off and this case does not show them again.
                     textBoxVariableValue.Visible = true;
@@ -332,7 +332,7 @@ namespace AldeLio.Controls
                     labelVariableValue.Text = "[0...65535 K]";
                     break;
 
-                case 64:  // DALI Gears Set Variable 64: PRIMARY N VALUE
+                case (int)VariablesControlGears.IdentifyDevice:
                     // Selecting this variable shows no input; it only enables writing.
                     buttonWrite.Enabled = true;
                     break;

@@ -24,7 +24,7 @@ namespace AldeLio.Controls
                     // comboBoxVariables must match these case numbers.
                     switch (this.comboBoxVariables.SelectedIndex)
                     {
-                        case 0: //Timer
+                        case (int)VariablesControlGears.DirectArcPowerControl:
                             // Raw 1..254 maps onto a logarithmic scale of three decades, from 0.1
                             // up to 100. Values above 255 are possible because the parse is
                             // UInt16, and they blank the display.
@@ -33,21 +33,21 @@ namespace AldeLio.Controls
                                 // 84.333 is 253/3, so each 84.33 raw steps multiply the result by
                                 // ten. For example, 1 gives 10^-1 = 0.1, 85 gives about 0.99, and
                                 // 254 gives 10^2 = 100.
-                                double timer = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
+                                double percent = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
                                 // The number of decimals shrinks as the value grows. Below raw 100
                                 // the result is under about 1.49; below 200 it is under about
                                 // 22.9.
                                 if (value < 100)
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", percent);
                                 }
                                 else if (value < 200)
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", percent);
                                 }
                                 else
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", percent);
                                 }
                             }
                             else if (value == 0)
@@ -68,12 +68,12 @@ namespace AldeLio.Controls
                             this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             break;
 
-                        case 1: //CK
-                            // Unlike the timer settings, this one has no special meaning for 0 or
+                        case (int)VariablesControlGears.MinLevel:
+                            // Unlike the arc power level, this one has no special meaning for 0 or
                             // 255. Those values blank the display and disable Write.
                             if (value >= 1 && value <= 254)
                             {
-                                // Same logarithmic scale as the timers: 1 gives 0.1, 254 gives
+                                // Same logarithmic scale as the arc power level: 1 gives 0.1, 254 gives
                                 // 100.
                                 double frequency = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
                                 if (value < 100)
@@ -96,8 +96,8 @@ namespace AldeLio.Controls
                             this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             break;
 
-                        case 2: //L
-                            // Same rule as the CK setting: only 1..254 is valid, with no 0 or 255
+                        case (int)VariablesControlGears.MaxLevel:
+                            // Same rule as the min level: only 1..254 is valid, with no 0 or 255
                             // case.
                             if (value >= 1 && value <= 254)
                             {
@@ -122,7 +122,7 @@ namespace AldeLio.Controls
                             this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             break;
 
-                        case 3: //max speed step dec
+                        case (int)VariablesControlGears.FadeRate:
                             // Only raw 1..15 is valid. Each raw step divides the result by
                             // sqrt(2), so every two steps halve it.
                             if (value >= 1 && value <= 15)
@@ -141,7 +141,7 @@ namespace AldeLio.Controls
                             this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             break;
 
-                        case 4: //max current dec %
+                        case (int)VariablesControlGears.FadeTime:
                             // Each raw step multiplies the result by sqrt(2), over raw 1..15.
                             if (value >= 1 && value <= 15)
                             {
@@ -163,7 +163,7 @@ namespace AldeLio.Controls
                             this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             break;
 
-                        case 5: //start delay in steps/rev
+                        case (int)VariablesControlGears.ExtendedFadeTime:
                             // Raw 0..15 is shown one-based, so 0 gives 1 and 15 gives 16. Because
                             // the parse is unsigned, the lower bound always holds.
                             if (value >= 0 && value <= 15)
@@ -177,23 +177,23 @@ namespace AldeLio.Controls
                             this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             break;
 
-                        case 6: //start timer
-                            // Same rules as the first timer: logarithmic 0.1..100 for raw 1..254,
+                        case (int)VariablesControlGears.PowerOnLevel:
+                            // Same rules as the arc power level: logarithmic 0.1..100 for raw 1..254,
                             // "0.0" for 0, and "MASK" for 255.
                             if (value >= 1 && value <= 254)
                             {
-                                double timer = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
+                                double percent = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
                                 if (value < 100)
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", percent);
                                 }
                                 else if (value < 200)
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", percent);
                                 }
                                 else
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", percent);
                                 }
                             }
                             else if (value == 0)
@@ -211,23 +211,23 @@ namespace AldeLio.Controls
                             this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             break;
 
-                        case 7: //stop stimer
-                            // Same rules as the first timer: logarithmic 0.1..100 for raw 1..254,
+                        case (int)VariablesControlGears.SystemFailureLevel:
+                            // Same rules as the arc power level: logarithmic 0.1..100 for raw 1..254,
                             // "0.0" for 0, and "MASK" for 255.
                             if (value >= 1 && value <= 254)
                             {
-                                double timer = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
+                                double percent = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
                                 if (value < 100)
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", percent);
                                 }
                                 else if (value < 200)
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", percent);
                                 }
                                 else
                                 {
-                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", timer);
+                                    this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", percent);
                                 }
                             }
                             else if (value == 0)
@@ -246,25 +246,25 @@ namespace AldeLio.Controls
                             break;
 
                         default:
-                            // The sixteen P settings at indices 8..23 share the timer rules:
+                            // The sixteen scenes share the arc power level rules:
                             // logarithmic 0.1..100 for raw 1..254, "0.0" for 0, and "MASK" for
                             // 255.
-                            if (this.comboBoxVariables.SelectedIndex >= 8 && this.comboBoxVariables.SelectedIndex <= 23) //P(1..n) 
+                            if (this.comboBoxVariables.SelectedIndex >= (int)VariablesControlGears.Scene0 && this.comboBoxVariables.SelectedIndex <= (int)VariablesControlGears.Scene15)
                             {
                                 if (value >= 1 && value <= 254)
                                 {
-                                    double timer = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
+                                    double percent = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
                                     if (value < 100)
                                     {
-                                        this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", timer);
+                                        this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", percent);
                                     }
                                     else if (value < 200)
                                     {
-                                        this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", timer);
+                                        this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", percent);
                                     }
                                     else
                                     {
-                                        this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", timer);
+                                        this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", percent);
                                     }
                                 }
                                 else if (value == 0)
@@ -281,8 +281,8 @@ namespace AldeLio.Controls
                                 }
                                 this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                             }
-                            else if (this.comboBoxVariables.SelectedIndex >= 24 && this.comboBoxVariables.SelectedIndex <= 39 //A(1..n)
-                                || this.comboBoxVariables.SelectedIndex >= 40 && this.comboBoxVariables.SelectedIndex <= 55) //V(1..n)
+                            else if (this.comboBoxVariables.SelectedIndex >= (int)VariablesControlGears.Group0 && this.comboBoxVariables.SelectedIndex <= (int)VariablesControlGears.Group15
+                                || this.comboBoxVariables.SelectedIndex >= (int)VariablesControlGears.RemoveToGroup0 && this.comboBoxVariables.SelectedIndex <= (int)VariablesControlGears.RemoveToGroup15)
                             {
                                 this.textBoxVariableValuePercent.Text = String.Empty;
                                 this.buttonWrite.Enabled = !(this.textBoxVariableValue.Text == String.Empty);
@@ -294,25 +294,25 @@ namespace AldeLio.Controls
                                 // branch with Write disabled.
                                 switch (this.comboBoxVariables.SelectedIndex)
                                 {
-                                    // A1..A3 share the timer rules: logarithmic 0.1..100 for raw
+                                    // Set DTR0..DTR2 share the arc power level rules: logarithmic 0.1..100 for raw
                                     // 1..254, "0.0" for 0, and "MASK" for 255.
-                                    case 56: //A1
-                                    case 57: //A2
-                                    case 58: //A3
+                                    case (int)VariablesControlGears.SetDTR0:
+                                    case (int)VariablesControlGears.SetDTR1:
+                                    case (int)VariablesControlGears.SetDTR2:
                                         if (value >= 1 && value <= 254)
                                         {
-                                            double timer = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
+                                            double percent = Math.Pow(10, ((value - 1) / 84.33333333333333) - 1);
                                             if (value < 100)
                                             {
-                                                this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", timer);
+                                                this.textBoxVariableValuePercent.Text = String.Format("{0:0.0##}", percent);
                                             }
                                             else if (value < 200)
                                             {
-                                                this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", timer);
+                                                this.textBoxVariableValuePercent.Text = String.Format("{0:0.0#}", percent);
                                             }
                                             else
                                             {
-                                                this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", timer);
+                                                this.textBoxVariableValuePercent.Text = String.Format("{0:0.0}", percent);
                                             }
                                         }
                                         else if (value == 0)
@@ -330,14 +330,14 @@ namespace AldeLio.Controls
                                         this.buttonWrite.Enabled = !(this.textBoxVariableValuePercent.Text == String.Empty);
                                         break;
 
-                                    case 59: //ADC07
-                                    case 60: //ADC09
-                                    case 61: //ADC11
-                                    case 62: //ADC13
-                                    case 64:
+                                    case (int)VariablesControlGears.SetShortAddress:
+                                    case (int)VariablesControlGears.SavePersistentVariables:
+                                    case (int)VariablesControlGears.Reset:
+                                    case (int)VariablesControlGears.ResetMemoryBank:
+                                    case (int)VariablesControlGears.IdentifyDevice:
                                         break;
 
-                                    case 63:
+                                    case (int)VariablesControlGears.ColourTemperatureTc:
                                         // For this setting any value that parses is accepted
                                         // without range checks. The display text is not changed.
                                         this.buttonWrite.Enabled = !(this.textBoxVariableValue.Text == String.Empty);

@@ -733,7 +733,7 @@ namespace AldeLio.Controls
                                         {
                                             command = new AldeLio.Commands.Part102.SetScene(this.TerminalInfo,
                                                                                     this.DeviceCommunicationInterface);
-                                            (command as AldeLio.Commands.Part102.SetScene).Scene = (byte)(this.comboBoxVariables.SelectedIndex - 8);
+                                            (command as AldeLio.Commands.Part102.SetScene).Scene = (byte)(this.comboBoxVariables.SelectedIndex - (int)VariablesControlGears.Scene0);
                                             (command as AldeLio.Commands.Part102.SetScene).SceneLevel = byteValue;
                                             command.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(AldeLio.Model.ControlGear.OnSetScene);
                                         }
@@ -766,7 +766,7 @@ namespace AldeLio.Controls
                             {
                                 command = new AldeLio.Commands.Part102.AddToGroup(this.TerminalInfo,
                                                                          this.DeviceCommunicationInterface);
-                                (command as AldeLio.Commands.Part102.AddToGroup).Group = (byte)(this.comboBoxVariables.SelectedIndex - 24);
+                                (command as AldeLio.Commands.Part102.AddToGroup).Group = (byte)(this.comboBoxVariables.SelectedIndex - (int)VariablesControlGears.Group0);
                                 // Needs no text input. The group number comes entirely from the
                                 // list position.
                                 command.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(AldeLio.Model.ControlGear.OnAddToGroup);
@@ -779,7 +779,7 @@ namespace AldeLio.Controls
                             {
                                 command = new AldeLio.Commands.Part102.RemoveFromGroup(this.TerminalInfo,
                                                                               this.DeviceCommunicationInterface);
-                                (command as AldeLio.Commands.Part102.RemoveFromGroup).Group = (byte)(this.comboBoxVariables.SelectedIndex - 40);
+                                (command as AldeLio.Commands.Part102.RemoveFromGroup).Group = (byte)(this.comboBoxVariables.SelectedIndex - (int)VariablesControlGears.RemoveToGroup0);
                                 command.CommandExecuted += new EventHandler<CommandExecutedEventArgs>(AldeLio.Model.ControlGear.OnRemoveFromGroup);
                                 break;
                             }
