@@ -9,7 +9,7 @@ using System.Xml;
 namespace Standin
 {
     /// <summary>
-    /// The DALI terminal: control word CW, status word SW, OUT[0..1], IN[0..1] (see device-standin.md).
+    /// The DALI terminal: control word CW, status word SW, OUT[0..1], IN[0..1].
     /// The bus file: &lt;Bus Firmware="0x4231"&gt; with &lt;ControlGear&gt;, &lt;ControlDevice&gt; and
     /// &lt;TerminalParameter Number="p" Word0="w" Word1="w"/&gt; elements.
     /// </summary>
