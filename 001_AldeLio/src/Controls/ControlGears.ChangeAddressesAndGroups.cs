@@ -418,8 +418,6 @@ namespace AldeLio.Controls
                 else if (e.UserState is ChangeAddressListItem) {
                     // set result in model
                     Line.Instance.ControlGears.FindAll(a => a.Address == (e.UserState as ChangeAddressListItem).OldShortAddress). ForEach(cg => {
-                        // Each device type's back-reference also gets the new address as pending.
-                        cg.DeviceTypes.ForEach(dt => dt.ControlGear.NewAddress = (e.UserState as ChangeAddressListItem).NewShortAddress);
                         cg.NewAddress = (e.UserState as ChangeAddressListItem).NewShortAddress;
                     });
                 }
