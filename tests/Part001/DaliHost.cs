@@ -21,9 +21,9 @@ namespace Tests.Part001
     {
         private readonly System.Windows.Forms.Timer dialogTimer = new System.Windows.Forms.Timer { Interval = 50 };
 
-        internal DaliHost(int languageId = 0)
+        internal DaliHost(int languageId = 0, string busFile = null)
         {
-            Form = Host.HostExample.Load("dali", null, languageId, out UserControl control, out BKDCCOMLib.BkDevice terminal);
+            Form = Host.HostExample.Load("dali", busFile, languageId, out UserControl control, out BKDCCOMLib.BkDevice terminal);
             Control = (ConfigKL6821)control;
             Terminal = (DaliTerminal)terminal;
             dialogTimer.Tick += (sender, e) => AnswerDialogs();

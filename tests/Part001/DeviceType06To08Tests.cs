@@ -1,5 +1,7 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Standin;
 using Xunit;
 
@@ -11,7 +13,13 @@ namespace Tests.Part001
         [Fact]
         public void LedPanelSwitchesTheCurrentProtectorAndWritesCurveAndFastFadeTime()
         {
-            using (DaliHost host = new DaliHost())
+            // The gear's features: load decrease detection (bit 2) only.
+            XmlDocument bus = new XmlDocument();
+            bus.Load(Path.Combine(Path.GetDirectoryName(typeof(DaliHost).Assembly.Location), "bus-dali.xml"));
+            ((XmlElement)bus.SelectSingleNode("//ControlGear[@ShortAddress='0']/DeviceType[@Type='6']/Query[@Opcode='0xF0']")).SetAttribute("Value", "0x04");
+            string busFile = Path.Combine(Path.GetTempPath(), "bus-dali-features.xml");
+            bus.Save(busFile);
+            using (DaliHost host = new DaliHost(busFile: busFile))
             {
                 host.Scan();
                 Control view = host.Open("ControlGearDeviceType6");
@@ -29,6 +37,7 @@ namespace Tests.Part001
                 DaliHost.Click(view, "buttonReadParameters");
                 DataGridView parameters = DaliHost.Find<DataGridView>(view, "dataGridViewParameters");
                 Assert.Equal("100 ms", parameters.Rows[2].Cells[1].Value);
+                Assert.Equal("Load decrease detection is supported", parameters.Rows[5].Cells[2].Value);
                 parameters.Rows[0].Cells[1].Value = "Linear";
                 parameters.Rows[1].Cells[1].Value = "300 ms";
                 DaliHost.Click(view, "buttonWriteParameters");

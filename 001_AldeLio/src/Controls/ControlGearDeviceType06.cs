@@ -793,11 +793,11 @@ namespace AldeLio.Controls
 								{
 									enabledFeatures += "; Electricity protection device is supported";
 								}
-								if ((features & 0b00001000) == 0b00001000)
+								if ((features & 0b00000100) == 0b00000100)
 								{
 									enabledFeatures += "; Load decrease detection is supported";
 								}
-								if ((features & 0b00000100) == 0b00000100)
+								if ((features & 0b00001000) == 0b00001000)
 								{
 									enabledFeatures += "; Load increase detection is supported";
 								}
