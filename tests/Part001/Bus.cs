@@ -28,7 +28,7 @@ namespace Tests.Part001
 
         internal DaliGear Gear(int shortAddress) => System.Linq.Enumerable.First(Terminal.Gears, g => g.ShortAddress == shortAddress);
 
-        private static XmlDocument Load(string name)
+        internal static XmlDocument Load(string name)
         {
             XmlDocument document = new XmlDocument();
             document.Load(Path.Combine(Path.GetDirectoryName(typeof(Bus).Assembly.Location), name));

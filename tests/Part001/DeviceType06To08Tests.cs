@@ -14,8 +14,7 @@ namespace Tests.Part001
         public void LedPanelSwitchesTheCurrentProtectorAndWritesCurveAndFastFadeTime()
         {
             // The gear's features: load decrease detection (bit 2) only.
-            XmlDocument bus = new XmlDocument();
-            bus.Load(Path.Combine(Path.GetDirectoryName(typeof(DaliHost).Assembly.Location), "bus-dali.xml"));
+            XmlDocument bus = Bus.Load("bus-dali.xml");
             ((XmlElement)bus.SelectSingleNode("//ControlGear[@ShortAddress='0']/DeviceType[@Type='6']/Query[@Opcode='0xF0']")).SetAttribute("Value", "0x04");
             string busFile = Path.Combine(Path.GetTempPath(), "bus-dali-features.xml");
             bus.Save(busFile);
