@@ -93,6 +93,13 @@ namespace Tests.Part001
                 Assert.Equal(77, gear.Variable("Scene2"));
                 Assert.Equal(100, gear.Variable("Scene1"));
                 Assert.Empty(host.Messages);
+
+                int powerSupplyFault = 0x0100; // status word of the terminal: its DALI power supply failed
+                host.Terminal.VbRegSyncWriteReq(0, 1, 0, 1, ref powerSupplyFault);
+                DaliHost.Click(view, "buttonWriteScenes");
+                DaliHost.Find<TabControl>(view, "tabControlControlGear").SelectedIndex = 2;
+                DaliHost.Click(view, "buttonWriteGroups");
+                Assert.Equal(new[] { "Power supply unit fault detected", "Power supply unit fault detected" }, host.Messages);
             }
         }
 

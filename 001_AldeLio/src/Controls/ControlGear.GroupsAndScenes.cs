@@ -195,8 +195,10 @@ namespace AldeLio.Controls
 					backgroundWorkerWriteGroups.ReportProgress(i * 100 / 15);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				// The groups after the failing one are not written; RunWorkerCompleted reports it.
+				e.Result = ex;
 			}
 		}
 
@@ -209,6 +211,11 @@ namespace AldeLio.Controls
 		{
 			progressBarGroups.Visible = false;
 			EnableControls();
+
+			if (e.Result is Exception)
+			{
+				MessageBox.Show((e.Result as Exception).Message, Resources.ErrorWhileWritingGroups, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		private void ReadScenes()
@@ -653,8 +660,10 @@ namespace AldeLio.Controls
 					backgroundWorkerWriteScenes.ReportProgress(i * 100 / 15);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				// The scenes after the failing one are not written; RunWorkerCompleted reports it.
+				e.Result = ex;
 			}
 		}
 
@@ -667,6 +676,11 @@ namespace AldeLio.Controls
 		{
 			progressBarScenes.Visible = false;
 			EnableControls();
+
+			if (e.Result is Exception)
+			{
+				MessageBox.Show((e.Result as Exception).Message, Resources.ErrorWhileWritingScenes, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		private void ComboBoxMemoryBank_SelectedIndexChanged(object sender, EventArgs e)
