@@ -412,19 +412,18 @@ namespace CALRIZATermKL6831KL6841.Commands
                 switch (dataLength)
                 {
                     case 0:
-                        nextIdByte += 2;
                         break;
                     case 0x20:
                         tmpByteArray[nextIdByte] =
                             (byte)this.Parameters[1];
-                        nextIdByte += 3;
+                        nextIdByte += 1;
                         break;
                     case 0x40:
                         tmpByteArray[nextIdByte] =
                             (byte)((this.Parameters[1] & 0xFF00) >> 8);
                         tmpByteArray[nextIdByte + 1] =
                             (byte)(this.Parameters[1] & 0xFF);
-                        nextIdByte += 4;
+                        nextIdByte += 2;
                         break;
                     case 0x60:
                         tmpByteArray[nextIdByte] =
@@ -435,7 +434,7 @@ namespace CALRIZATermKL6831KL6841.Commands
                             (byte)((this.Parameters[1] & 0xFF00) >> 8);
                         tmpByteArray[nextIdByte + 3] =
                             (byte)(this.Parameters[1] & 0xFF);
-                        nextIdByte += 6;
+                        nextIdByte += 4;
                         break;
                     default:
                         throw new Exception("Invalid value for the block data length of block 1");
@@ -452,19 +451,18 @@ namespace CALRIZATermKL6831KL6841.Commands
                 switch (dataLength)
                 {
                     case 0:
-                        nextIdByte += 2;
                         break;
                     case 0x20:
                         tmpByteArray[nextIdByte] =
                             (byte)this.Parameters[2];
-                        nextIdByte += 3;
+                        nextIdByte += 1;
                         break;
                     case 0x40:
                         tmpByteArray[nextIdByte] =
                             (byte)((this.Parameters[2] & 0xFF00) >> 8);
                         tmpByteArray[nextIdByte + 1] =
                             (byte)(this.Parameters[2] & 0xFF);
-                        nextIdByte += 4;
+                        nextIdByte += 2;
                         break;
                     case 0x60:
                         tmpByteArray[nextIdByte] =
@@ -475,7 +473,7 @@ namespace CALRIZATermKL6831KL6841.Commands
                             (byte)((this.Parameters[2] & 0xFF00) >> 8);
                         tmpByteArray[nextIdByte + 3] =
                             (byte)(this.Parameters[2] & 0xFF);
-                        nextIdByte += 6;
+                        nextIdByte += 4;
                         break;
                     default:
                         throw new Exception("Invalid value for the block data length of block 2");
